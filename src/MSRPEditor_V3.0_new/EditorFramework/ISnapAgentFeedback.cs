@@ -1,0 +1,7 @@
+namespace IXVOTEC.MSRP.EditorFramework
+{
+    public interface ISnapAgentFeedback
+    {
+        string SnapText { get; }
+    }
+}
