@@ -5,9 +5,7 @@ using ESRI.ArcGIS.Geodatabase;
 namespace IXVOTEC.MSRP.EditorFramework
 {
     public delegate void VertexNodeClickDele(ListViewItem lviSelect);
-    public delegate void InsertVertexNodeDele(IPoint pNewPoint, int NewVertexIndex);
     public delegate void SelectVertexNodeDele(int SelectVertexIndex);
-    public delegate void ModifyVertexNodeDele(IPoint pNewPoint, int VertexIndex);
 
     public interface IGeoPropEditUI : IEditorComponent
     {

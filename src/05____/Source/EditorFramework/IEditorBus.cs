@@ -373,8 +373,6 @@ namespace IXVOTEC.MSRP.EditorFramework
     //动态输入控制点
     public delegate void DYNControlInputPointDele(object sender, ESRI.ArcGIS.Geometry.IPoint pNewPoint);
 
-    //几何图形被捕捉
-    public delegate void GeometrySnapedEventHandler(DefaultFeatureSnapAgent pSnapAgent, GeometrySnapEventArgs Args);
     
     //XYZ延长线触发的事件
     public delegate void ExtendXYZFinishedDele(double XPos, double YPos, double ZPos);
