@@ -182,6 +182,7 @@ namespace ESRI.ArcGIS.Geodatabase
     {
         IGeometry Shape { get; set; }
         IGeometry ShapeCopy { get; }
+        IEnvelope Extent { get; }
     }
     public interface ICursor { IRow NextRow(); }
     public interface IFeatureCursor
@@ -863,6 +864,7 @@ namespace ESRI.ArcGIS.Geodatabase
             set { m_values[m_class.m_shapeIndex] = value == null ? (object)DBNull.Value : value; }
         }
         public IGeometry ShapeCopy { get { return FeatureClass.CloneGeometry(Shape) as IGeometry; } }
+        public IEnvelope Extent { get { return Shape == null ? new EnvelopeClass() : Shape.Envelope; } }
 
         public void Store() { m_class.StoreRow(m_values); }
         public void Delete() { m_class.DeleteRow(OID); }

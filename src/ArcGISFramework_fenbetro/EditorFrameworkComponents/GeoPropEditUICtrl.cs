@@ -11,7 +11,6 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 
 using IXVOTEC.MSRP.CommonUI.SimpleReport;
-using IXVOTEC.MSRP.GGMSSupport.EditorFramework.BaseCommandAndTool;
 using IXVOTEC.MSRP.MSRPCommonSupportLib;
 
 namespace IXVOTEC.MSRP.EditorFramework

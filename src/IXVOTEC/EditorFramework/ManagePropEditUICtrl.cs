@@ -10,7 +10,6 @@ using AxXtremePropertyGrid;
 
 //System Library
 using IXVOTEC.MSRP.MSRPCommonSupportLib;
-using IXVOTEC.MSRP.MSRPCommonUI;
 
 namespace IXVOTEC.MSRP.EditorFramework
 {

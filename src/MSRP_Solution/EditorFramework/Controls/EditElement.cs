@@ -10,7 +10,6 @@ using ESRI.ArcGIS.Geodatabase;
 //
 using IXVOTEC.MSRP.BaseCommandAndTool;
 using IXVOTEC.MSRP.MSRPCommonSupportLib;
-using IXVOTEC.MSRP.MSRPCommonUI;
 
 namespace IXVOTEC.MSRP.EditorFramework
 {

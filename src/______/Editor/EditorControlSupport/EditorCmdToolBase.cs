@@ -323,7 +323,7 @@ namespace IXVOTEC.MSRP.EditorFramework
         {
 
         }
-        protected virtual void CurGeoPropEditUI_OnExtendAspectAzimuthLenFinished(double ExtendLength, double GradeValue, double AzimuthValue)
+        protected virtual void CurGeoPropEditUI_OnExtendAspectAzimuthLenFinished(double ExtendLength, double AzimuthValue, double GradeValue)
         {
 
         }

@@ -232,11 +232,40 @@ namespace IXVOTEC.MSRP.EditorFramework
             tsbMapNavigation.Enabled = false;
             tsbMapNavigation.Checked = false;
 
+            //
+            //GeoPropEdit 浮动的地物属性编辑器
+            //
+            tsbGeoPropEdit = new System.Windows.Forms.ToolStripButton("地物属性编辑", FrameworkRes.GeoPropEdit);
+            tsbGeoPropEdit.Name = "tsbGeoPropEdit";
+            tsbGeoPropEdit.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            tsbGeoPropEdit.Click += new EventHandler(tsbGeoPropEdit_Click);
+            tsbGeoPropEdit.ToolTipText = "在浮动窗口中编辑地物的节点坐标";
+
+            //
+            //ManagePropEdit 浮动的管理属性编辑器
+            //
+            tsbManagePropEdit = new System.Windows.Forms.ToolStripButton("管理属性编辑", FrameworkRes.ManagePropEdit);
+            tsbManagePropEdit.Name = "tsbManagePropEdit";
+            tsbManagePropEdit.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            tsbManagePropEdit.Click += new EventHandler(tsbManagePropEdit_Click);
+            tsbManagePropEdit.ToolTipText = "在浮动窗口中编辑地物的管理属性";
+
+            //
+            //MapTips 地图提示
+            //
+            tsbMapTips = new System.Windows.Forms.ToolStripButton("地图提示", FrameworkRes.MapTips);
+            tsbMapTips.Name = "tsbMapTips";
+            tsbMapTips.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            tsbMapTips.CheckOnClick = true;
+            tsbMapTips.Click += new EventHandler(tsbMapTips_Click);
+            tsbMapTips.ToolTipText = "开启或关闭地图提示";
+
             this.Items.AddRange(new ToolStripItem[]{tslMapScale, tscMapScale,
                                                     tslRotateMap, tscRotateMap,
                                                     this.tsbRefreshPointSymbol, 
                                                     new ToolStripSeparator(),tslEditedLayer, 
-                                                    tscEditedLayer,tsbAttribute, tsbMapNavigation});
+                                                    tscEditedLayer,tsbAttribute, tsbMapNavigation,
+                                                    tsbGeoPropEdit, tsbManagePropEdit, tsbMapTips});
 
             this.ItemClicked += new ToolStripItemClickedEventHandler(EditorControllerUICtrl_ItemClicked);
             this.ResumeLayout();
@@ -688,6 +717,33 @@ namespace IXVOTEC.MSRP.EditorFramework
                 default:
                     break;
             }
+        }
+
+        /// <summary>
+        /// 订阅当前工作空间的编辑事件,用于更新保存、撤销和重做按钮的状态
+        /// </summary>
+        public void OrderWorkspaceEvent()
+        {
+            if (m_VersionedWorkspaceEvent != null)
+            {
+                m_VersionedWorkspaceEvent.OnStartEditing -= WorkspaceEdit_OnStartEditing;
+                m_VersionedWorkspaceEvent.OnStopEditing -= WorkspaceEdit_OnStopEditing;
+                m_VersionedWorkspaceEvent.OnUndoEditOperation -= WorkspaceEdit_OnUndoEditOperation;
+                m_VersionedWorkspaceEvent.OnRedoEditOperation -= WorkspaceEdit_OnRedoEditOperation;
+                m_VersionedWorkspaceEvent.OnStartEditOperation -= WorkspaceEdit_OnStartEditOperation;
+                m_VersionedWorkspaceEvent.OnStopEditOperation -= WorkspaceEdit_OnStopEditOperation;
+                m_VersionedWorkspaceEvent.OnAbortEditOperation -= WorkspaceEdit_OnAbortEditOperation;
+            }
+            m_VersionedWorkspaceEvent = IXVOTEC.MSRP.MSRPCommonSupportLib.SdeGDBManager.Instance.CurSdeWorkspace as IWorkspaceEditEvents_Event;
+            if (m_VersionedWorkspaceEvent == null)
+                return;
+            m_VersionedWorkspaceEvent.OnStartEditing += WorkspaceEdit_OnStartEditing;
+            m_VersionedWorkspaceEvent.OnStopEditing += WorkspaceEdit_OnStopEditing;
+            m_VersionedWorkspaceEvent.OnUndoEditOperation += WorkspaceEdit_OnUndoEditOperation;
+            m_VersionedWorkspaceEvent.OnRedoEditOperation += WorkspaceEdit_OnRedoEditOperation;
+            m_VersionedWorkspaceEvent.OnStartEditOperation += WorkspaceEdit_OnStartEditOperation;
+            m_VersionedWorkspaceEvent.OnStopEditOperation += WorkspaceEdit_OnStopEditOperation;
+            m_VersionedWorkspaceEvent.OnAbortEditOperation += WorkspaceEdit_OnAbortEditOperation;
         }
 
         public bool ProcessMapEditedChanged(out bool MapHasUpdated)
