@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using ESRI.ArcGIS.Geodatabase;
+using IXVOTEC.MSRP.EditorExample;
+using IXVOTEC.MSRP.EditorFramework;
+using IXVOTEC.MSRP.MSRPCommonSupportLib;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace EditorFramework.Tests
+{
+    // The example's main form, as the start joins it, opened on the sample data. Dispose drops pending edits.
+    internal sealed class Host : IDisposable
+    {
+        public readonly frmMain Form;
+
+        private Host(string seam)
+        {
+            Form = new frmMain();
+            Form.Show();
+            Application.DoEvents();
+            if (seam != null)
+                Assert.True(Controller.OpenCoalSeamMapLayers(seam, ""));
+            Application.DoEvents();
+        }
+
+        public static Host Start(string seam = "M3") { return new Host(seam); }
+
+        public IEditorBus Bus { get { return Form.EditorBus; } }
+        public EditorControllerUICtrl Controller { get { return Form.editorControllerUICtrl1; } }
+        public ESRI.ArcGIS.Controls.AxMapControl Map { get { return Form.axMapControl1; } }
+        public static IWorkspaceEdit Workspace { get { return (IWorkspaceEdit)SdeGDBManager.Instance.CurSdeWorkspace; } }
+
+        public ToolStripItem Button(string name) { return Controller.Items[name]; }
+
+        public void Dispose()
+        {
+            if (Workspace.IsBeingEdited())
+                Workspace.StopEditing(false);
+            Form.Dispose();
+            Application.DoEvents();
+        }
+    }
+
+    // Answers the modal windows (message boxes, dialogs) that an action opens, then returns their captions.
+    internal static class Modal
+    {
+        public static List<string> Answer(Action action, Action<Form> answer)
+        {
+            List<string> seen = new List<string>();
+            HashSet<Form> before = new HashSet<Form>();
+            foreach (Form f in Application.OpenForms) before.Add(f);
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form f in new List<Form>(OpenForms()))
+                {
+                    if (before.Contains(f) || !f.Visible || !f.Modal)
+                        continue;
+                    before.Add(f);
+                    seen.Add(f.Text + "|" + AllText(f) + "|" + MessageText(f));
+                    answer(f);
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return seen;
+        }
+
+        public static List<string> Close(Action action, DialogResult result = DialogResult.OK)
+        {
+            return Answer(action, f => { f.DialogResult = result; f.Close(); });
+        }
+
+        private static IEnumerable<Form> OpenForms()
+        {
+            foreach (Form f in Application.OpenForms) yield return f;
+        }
+
+        // Mono's message box paints its text; it keeps it in a private field
+        private static string MessageText(Form f)
+        {
+            System.Reflection.FieldInfo fi = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            return fi == null ? "" : fi.GetValue(f) as string;
+        }
+
+        private static string AllText(Control c)
+        {
+            string s = c.Text;
+            foreach (Control child in c.Controls) s += "|" + AllText(child);
+            return s;
+        }
+    }
+}
