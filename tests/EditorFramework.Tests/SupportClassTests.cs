@@ -1,0 +1,86 @@
+using System.Linq;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Geodatabase;
+using IXVOTEC.MSRP.EditorFramework;
+using IXVOTEC.MSRP.GGMS.GGMSSupport;
+using IXVOTEC.MSRP.ZipName;
+using Xunit;
+
+namespace EditorFramework.Tests
+{
+    // The rules of the project's own supporting classes that the jobs rest on.
+    public class SupportClassTests
+    {
+        private const string FaultXml =
+@"<Geodatabase>
+  <FeatureClass name='FAULT_L' alias='断层' geometry='Polyline' featureType='Simple'>
+    <Field name='OBJECTID' type='OID'/><Field name='SHAPE' type='Geometry'/>
+    <Field name='NAME' alias='名称' type='String' length='20'/>
+    <Field name='FAULTKIND' alias='断层类型' type='SmallInteger'><Code value='1' name='正断层'/><Code value='2' name='逆断层'/></Field>
+    <Field name='WALL' alias='盘' type='SmallInteger'><Code value='1' name='上盘'/><Code value='2' name='下盘'/></Field>
+    <Field name='CLASSCODE' alias='分类代码' type='SmallInteger'><Code value='21' name='逆断层上盘线'/></Field>
+    <Row OBJECTID='1' SHAPE='0 0 0, 10 0 0' NAME='F1' FAULTKIND='2' WALL='1'/>
+    <Row OBJECTID='2' SHAPE='0 5 0, 10 5 0' NAME='F2' FAULTKIND='1'/>
+  </FeatureClass>
+</Geodatabase>";
+
+        private static IFeatureLayer FaultLayer()
+        {
+            IFeatureLayer layer = new FeatureLayerClass();
+            layer.FeatureClass = TestGdb.Open(FaultXml).OpenFeatureClass("FAULT_L");
+            return layer;
+        }
+
+        [Fact]
+        public void FieldInfo_CodedFieldsShowNames_AndSearchByCode()
+        {
+            IFeatureLayer layer = FaultLayer();
+            FeatureLayerFieldInfoManager manager = FeatureLayerFieldInfoManager.ZipFieldName;
+            manager.FeatureLayer = layer;
+            LayerFieldInfo kind = manager.CureLayerFieldList.Values.First(f => f.FieldEnName == "FAULTKIND");
+            Assert.Equal("断层类型", kind.FieldChName);
+            Assert.True(kind.IsCboInput);
+            Assert.Equal("逆断层", kind.GetSelectNameFromCode(2));
+            Assert.Equal(1, kind.GetSelectCodeFromName("正断层"));
+            Assert.Equal(-1, kind.GetSelectCodeFromName("平移断层"));
+            Assert.True(manager.CureLayerFieldList.Values.First(f => f.FieldEnName == "OBJECTID").IsReadOnly);
+            Assert.False(manager.CureLayerFieldList.Values.First(f => f.FieldEnName == "NAME").IsCboInput);
+
+            IFeature f1 = layer.FeatureClass.GetFeature(1);
+            Assert.Equal("逆断层", manager.GetFeatureFieldValue(f1, "FAULTKIND"));
+            Assert.Equal("F1", manager.GetFeatureFieldValue(f1, "NAME"));
+            Assert.Equal("2", manager.GetFeatureFieldCodeValue("FAULTKIND", "逆断层"));
+            Assert.Equal("F1", manager.GetFeatureFieldCodeValue("NAME", "F1"));
+        }
+
+        [Fact]
+        public void ClassCode_CombinesTheCodedFields_InOneEditOperation()
+        {
+            IFeatureLayer layer = FaultLayer();
+            IWorkspaceEdit edit = (IWorkspaceEdit)((IDataset)layer.FeatureClass).Workspace;
+            LayerFieldManagerBase manager = new LayerFieldManagerBase();
+            manager.InitManagerBase(layer);
+            edit.StartEditing(true);
+            IFeature f1 = layer.FeatureClass.GetFeature(1);
+            Assert.Equal(21, manager.CalcAndSaveCombinClassCode(edit, f1));
+            Assert.Equal(21, System.Convert.ToInt32(layer.FeatureClass.GetFeature(1).get_Value(f1.Fields.FindField("CLASSCODE"))));
+            bool hasUndos = false;
+            edit.HasUndos(ref hasUndos);
+            Assert.True(hasUndos);
+            // a classification field left empty: no code
+            Assert.Equal(0, manager.CalcAndSaveCombinClassCode(edit, layer.FeatureClass.GetFeature(2)));
+            edit.StopEditing(false);
+        }
+
+        [Fact]
+        public void LayerNames_AndCoalSeams()
+        {
+            Assert.Equal("SUR_M3_SLP_PZ", ZipClassName.GetLayerFullName(EnumLayerName.LayerUnitSoleplatePoints, "m3", EnumGeometryType.PointZ, EnumLayerDataSetType.Surfers));
+            Assert.Equal("GGM_M9_SYM_AN", ZipClassName.GetLayerFullName(EnumLayerName.GGMSSymbol, "M9", EnumGeometryType.Annotation, EnumLayerDataSetType.GGMS));
+
+            Assert.Equal(new[] { "M3", "M9" }, CoalSeamInfo.AllCoalSeamInfo.Select(s => s.CoalSeamCode));
+            Assert.Equal("9号煤层", CoalSeamInfo.DicAllCoalSeamInfo["M9"].CoalSeamName);
+            Assert.Equal("data/M3.mxd", CoalSeamInfo.DicAllCoalSeamInfo["M3"].MXDFileName);
+        }
+    }
+}
