@@ -34,6 +34,14 @@ namespace EditorFramework.Tests
         public static IWorkspaceEdit Workspace { get { return (IWorkspaceEdit)SdeGDBManager.Instance.CurSdeWorkspace; } }
 
         public ToolStripItem Button(string name) { return Controller.Items[name]; }
+        public ToolStripComboBox Combo(string name) { return (ToolStripComboBox)Controller.Items[name]; }
+
+        // calls a non-public member, e.g. a control's protected On* raiser
+        public static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance,
+                                              null, System.Array.ConvertAll(args, a => a.GetType()), null).Invoke(target, args);
+        }
 
         public void Dispose()
         {
@@ -74,6 +82,22 @@ namespace EditorFramework.Tests
         public static List<string> Close(Action action, DialogResult result = DialogResult.OK)
         {
             return Answer(action, f => { f.DialogResult = result; f.Close(); });
+        }
+
+        // answers Mono's open/save file dialog with the given path
+        public static void ChooseFile(Form dialog, string path)
+        {
+            foreach (Control c in dialog.Controls)
+            {
+                ComboBox combo = c as ComboBox;
+                if (combo != null && combo.Items.Count == 0 && !(c.GetType().Name == "DirComboBox"))
+                    combo.Text = path;
+            }
+            foreach (Control c in dialog.Controls)
+            {
+                if (c is Button && (c.Text == "Open" || c.Text == "Save"))
+                    ((Button)c).PerformClick();
+            }
         }
 
         private static IEnumerable<Form> OpenForms()
