@@ -80,7 +80,7 @@ namespace IXVOTEC.MSRP.EditorFramework
         /// 计算并保存要素的组合分类编码。
         /// 规则: 分类编码 = 图层中除分类编码字段外所有编码值域字段(按字段顺序)的编码依次拼接成的整数,
         /// 例如断层类型(正断层=1) + 盘(上盘=1) -> 11(分类编码值域中的"正断层上盘线")。
-        /// 有一个分类字段为空或图层无分类编码字段时不计算,返回0;否则在一个编辑操作中写入并返回该编码。
+        /// 有一个分类字段为空或图层无分类编码字段时不计算,返回0;否则在一个编辑操作中写入(编码未变时不写)并返回该编码。
         /// </summary>
         public int CalcAndSaveCombinClassCode(IWorkspaceEdit pWorkspaceEdit, IFeature pFeature)
         {
@@ -100,6 +100,10 @@ namespace IXVOTEC.MSRP.EditorFramework
             int iCode;
             if (sbCode.Length == 0 || !int.TryParse(sbCode.ToString(), out iCode) || iCode == 0)
                 return 0;
+            //编码未变时不写入,以免留下一个什么也没改的编辑操作(撤销时无反应)
+            object pOldCode = pFeature.get_Value(m_ClassCodeFieldIndex);
+            if (pOldCode != null && !(pOldCode is DBNull) && Convert.ToInt32(pOldCode) == iCode)
+                return iCode;
 
             try
             {

@@ -269,6 +269,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             {
                 //保存要刷新的区域
                 IEnvelope ReFreshEnvelope = m_pCurEditedFeature.Extent;
+                IFeature pDeletedFeat = m_pCurEditedFeature;
                 ReFreshEnvelope.Expand(1.2, 1.2, true);
                 //调用编辑器删除endit命令
                 m_CurEditorBus.CurEditorControllerUI.CurWorkspaceEdit.StartEditOperation();
@@ -311,7 +312,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                 }
                 grdFeaturesInfo_Click(this, new System.EventArgs());
                 //发送对象已经删除的消息
-                m_CurEditorBus.RaiseEditedFeatureDeleted(this, m_pCurEditedFeature);
+                m_CurEditorBus.RaiseEditedFeatureDeleted(this, pDeletedFeat);
             }
             catch (System.Exception)
             {
