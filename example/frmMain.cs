@@ -47,6 +47,8 @@ namespace IXVOTEC.MSRP.EditorExample
 
         private void tsbSearch_Click(object sender, EventArgs e)
         {
+            if (editorControllerUICtrl1.CurEditedFeatLayer == null)
+                return;
             FrmSearchAnyOnOneLayer.ExcuteAnyOneLayerSearch(editorControllerUICtrl1.CurEditedFeatLayer, axMapControl1.Map,
                                                            editorControllerUICtrl1.CurEditedCoalSeamCode, this);
         }

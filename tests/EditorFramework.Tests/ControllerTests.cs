@@ -54,7 +54,7 @@ namespace EditorFramework.Tests
                 Assert.Equal(new[] { "断层", "9号煤瓦斯地质符号" }, host.Combo("tscEditedLayer").Items.Cast<string>());
                 Assert.True(Host.Workspace.IsBeingEdited());
                 Assert.Equal(2, host.Bus.CurSnappingUIControl.CurDefaultSnapAgentEnvironment.SnapAgentCount);
-                Assert.Equal(new[] { EnumEditorControlOperation.Open }, ops);
+                Assert.Equal(EnumEditorControlOperation.Open, ops.Single());
             }
         }
 
@@ -171,7 +171,7 @@ namespace EditorFramework.Tests
             using (Host host = Host.Start("M3"))
             {
                 Modal.Answer(() => host.Controller.DoEitorControl(EnumEditorControlOperation.SaveTempMap),
-                             f => { if (f.Text == "Save") Modal.ChooseFile(f, copy); else f.Close(); });
+                             f => { if (f.GetType().Name == "DialogForm") Modal.ChooseFile(f, copy); else f.Close(); });
                 Assert.True(File.Exists(copy));
             }
             try
@@ -218,7 +218,11 @@ namespace EditorFramework.Tests
                 Assert.True(env.SnapPoint(p, out args));
                 Assert.Equal(38400400, p.X, 6);
 
-                host.Button("tsbRefresh").PerformClick();
+                ToolStripItem refresh = host.Button("tsbRefresh");              // a mouse click on the toolbar
+                System.Drawing.Point at = new System.Drawing.Point(refresh.Bounds.X + 2, refresh.Bounds.Y + 2);
+                Host.Call(host.Controller, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, at.X, at.Y, 0));
+                Host.Call(host.Controller, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0));
+                Host.Call(host.Controller, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0));
                 Assert.Equal("强制刷新地图,及时显示其它用户的修改", host.Bus.EditorHelpUIList[0].OperateNotifyMsg);
             }
         }
