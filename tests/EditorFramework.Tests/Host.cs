@@ -18,6 +18,13 @@ namespace EditorFramework.Tests
 
         private Host(string seam)
         {
+            // the code joins file names to the program folder as Windows gives it, with a closing separator
+            if (!AppDomain.CurrentDomain.BaseDirectory.EndsWith("/"))
+            {
+                AppDomainSetup setup = (AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy",
+                    System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(AppDomain.CurrentDomain);
+                setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory + "/";
+            }
             Form = new frmMain();
             Form.Show();
             Application.DoEvents();
