@@ -129,7 +129,12 @@ namespace EditorFramework.Tests
             }
             Assert.Contains("NAME=\"" + name + "\"", File.ReadAllText(DataFile("msrp.gdb.xml")));
             using (Host host = Host.Start("M3"))
-                Assert.Equal(name, FirstFault(host).get_Value(FirstFault(host).Fields.FindField("NAME")));
+            {
+                IFeature fault = FirstFault(host);
+                Assert.Equal(name, fault.get_Value(fault.Fields.FindField("NAME")));
+                SetName(fault, "F1");                                        // as the other tests expect
+                host.Button("tsbSave").PerformClick();
+            }
         }
 
         [Fact]

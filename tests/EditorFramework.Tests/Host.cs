@@ -97,7 +97,7 @@ namespace EditorFramework.Tests
             foreach (Control c in dialog.Controls)
             {
                 ComboBox combo = c as ComboBox;
-                if (combo != null && combo.Items.Count == 0 && !(c.GetType().Name == "DirComboBox"))
+                if (combo != null && combo.DropDownStyle == ComboBoxStyle.DropDown && c.GetType().Name != "DirComboBox")
                     combo.Text = path;
             }
             foreach (Control c in dialog.Controls)
