@@ -1907,8 +1907,6 @@ namespace IXVOTEC.MSRP.EditorFramework
             int nDeleteIndex = lvwVertexInfo.SelectedItems[0].Index;
             m_CurEditorBus.RaiseDeleteVertexNode(this, null, nDeleteIndex);
 
-            if (!(nDeleteIndex < lvwVertexInfo.Items.Count - 1))
-                nDeleteIndex--;
             DeleteVertexFromListView(nDeleteIndex);
         }
 
@@ -2184,7 +2182,6 @@ namespace IXVOTEC.MSRP.EditorFramework
 
             txt.Text = dblVal.ToString("0.00000");
             toolTip1.Hide(txt);
-            e.Cancel = false;
             return;
         }
 

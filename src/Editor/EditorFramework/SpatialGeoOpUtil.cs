@@ -247,7 +247,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                 }
             
                 //确点的坐标和需要外推点的坐标与X轴的位置关系
-                double intAngle = Math.PI * (angle + bta) / 180;
+                double intAngle = Math.PI * (GetAzimuth(pPoint1, pPoint2) + bta) / 180;
                 doubleX = pPoint2.X + ExtendLen * d4 * Math.Sin(intAngle);
                 doubleY = pPoint2.Y + ExtendLen * d4 * Math.Cos(intAngle);
             }
