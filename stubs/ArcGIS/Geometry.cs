@@ -502,11 +502,14 @@ namespace ESRI.ArcGIS.Geometry
             }
         }
 
-        /// <summary>Twice the anticlockwise-positive signed area (shoelace sum).</summary>
+        /// <summary>Twice the anticlockwise-positive signed area (shoelace sum), taken about the first vertex:
+        /// projected coordinates (~1e7) would otherwise cancel away the digits of a small ring.</summary>
         private double Shoelace()
         {
             double sum = 0;
-            foreach (Seg s in Segments()) sum += s.A.X * s.B.Y - s.B.X * s.A.Y;
+            if (m_points.Count == 0) return sum;
+            double ox = m_points[0].X, oy = m_points[0].Y;
+            foreach (Seg s in Segments()) sum += (s.A.X - ox) * (s.B.Y - oy) - (s.B.X - ox) * (s.A.Y - oy);
             return sum;
         }
 
@@ -522,13 +525,15 @@ namespace ESRI.ArcGIS.Geometry
                     foreach (PointClass p in m_points) { cx += p.X; cy += p.Y; }
                     return m_points.Count == 0 ? new PointClass() : new PointClass { X = cx / m_points.Count, Y = cy / m_points.Count };
                 }
+                double ox = m_points[0].X, oy = m_points[0].Y;
                 foreach (Seg s in Segments())
                 {
-                    double cross = s.A.X * s.B.Y - s.B.X * s.A.Y;
-                    cx += (s.A.X + s.B.X) * cross;
-                    cy += (s.A.Y + s.B.Y) * cross;
+                    double ax = s.A.X - ox, ay = s.A.Y - oy, bx = s.B.X - ox, by = s.B.Y - oy;
+                    double cross = ax * by - bx * ay;
+                    cx += (ax + bx) * cross;
+                    cy += (ay + by) * cross;
                 }
-                return new PointClass { X = cx / (3 * a2), Y = cy / (3 * a2) };
+                return new PointClass { X = ox + cx / (3 * a2), Y = oy + cy / (3 * a2) };
             }
         }
 
