@@ -50,9 +50,7 @@ namespace IXVOTEC.MSRP.EditorExample
             this.toolStripContainer1.ContentPanel.Controls.Add(this.splitMain);
             this.toolStripContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.toolStripContainer1.Name = "toolStripContainer1";
-            this.toolStripContainer1.TopToolStripPanel.Controls.Add(this.tsTools);
             this.toolStripContainer1.TopToolStripPanel.Controls.Add(this.editorControllerUICtrl1);
-            this.toolStripContainer1.TopToolStripPanel.Controls.Add(this.menuStrip1);
             // 
             // splitMain
             // 
@@ -89,7 +87,6 @@ namespace IXVOTEC.MSRP.EditorExample
             // 
             // menuStrip1
             // 
-            this.menuStrip1.Dock = System.Windows.Forms.DockStyle.None;
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuFile });
             this.menuStrip1.Name = "menuStrip1";
             // 
@@ -125,7 +122,6 @@ namespace IXVOTEC.MSRP.EditorExample
             // 
             // tsTools
             // 
-            this.tsTools.Dock = System.Windows.Forms.DockStyle.None;
             this.tsTools.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.tsbEditTool, this.tsbSearch });
             this.tsTools.Name = "tsTools";
             // 
@@ -154,6 +150,8 @@ namespace IXVOTEC.MSRP.EditorExample
             this.ClientSize = new System.Drawing.Size(1000, 700);
             this.Controls.Add(this.toolStripContainer1);
             this.Controls.Add(this.editorHelpUICtrl1);
+            this.Controls.Add(this.tsTools);
+            this.Controls.Add(this.menuStrip1);
             this.MainMenuStrip = this.menuStrip1;
             this.Name = "frmMain";
             this.Text = "煤矿地图编辑器";
