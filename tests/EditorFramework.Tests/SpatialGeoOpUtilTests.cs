@@ -95,6 +95,20 @@ namespace EditorFramework.Tests
         }
 
         [Fact]
+        public void WorkspaceReconnectCheck_KeepsAReachableWorkspace_RefusesALostOne()
+        {
+            IWorkspace ws = (IWorkspace)TestGdb.Open();
+            IWorkspace pNew;
+            Assert.True(AOMapOpUtil.CheckAndReConnectToSdeWorkspace(ws, out pNew));
+            Assert.Same(ws, pNew);
+            Assert.True(AOMapOpUtil.DrawPoint(Pt(1, 1), new ESRI.ArcGIS.Carto.MapClass()));
+            System.IO.File.Delete(ws.PathName);
+            Assert.False(AOMapOpUtil.CheckAndReConnectToSdeWorkspace(ws, out pNew));
+            Assert.Null(pNew);
+            Assert.False(AOMapOpUtil.CheckAndReConnectToSdeWorkspace(null, out pNew));
+        }
+
+        [Fact]
         public void GridTable_IsFoundBehindEachKindOfDataSource()
         {
             DataTable table = new DataTable("t");
