@@ -53,14 +53,6 @@ namespace IXVOTEC.MSRP.MSRPCommonSupportLib
             m_LogFileName = LogFileName;
         }
 
-        /// <summary>
-        /// 日志文件的全路径
-        /// </summary>
-        public string LogFileName
-        {
-            get { return m_LogFileName; }
-        }
-
         public void LogEvent(Exception ex)
         {
             if (ex == null) return;

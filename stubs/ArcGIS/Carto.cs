@@ -83,7 +83,6 @@ namespace ESRI.ArcGIS.Carto
         public string Name { get; set; }
         public void Move(double dx, double dy) { (Geometry as ITransform2D)?.Move(dx, dy); }
         public virtual void Rotate(IPoint Origin, double rotationAngle) { (Geometry as ITransform2D)?.Rotate(Origin, rotationAngle); }
-        public void Scale(IPoint Origin, double sx, double sy) { (Geometry as ITransform2D)?.Scale(Origin, sx, sy); }
         protected static double Degrees(double radians) { return radians * 180 / Math.PI; }
     }
     // a marker or text element also turns its symbol by the rotation
@@ -143,7 +142,6 @@ namespace ESRI.ArcGIS.Carto
         int LayerCount { get; }
         ILayer get_Layer(int index);
         void AddLayer(ILayer layer);
-        void ClearLayers();
         void SelectFeature(ILayer layer, IFeature feature);
         void ClearSelection();
         int SelectionCount { get; }
@@ -174,7 +172,6 @@ namespace ESRI.ArcGIS.Carto
             if (!m_HasExtent) { IEnvelope full = FullExtent; if (!full.IsEmpty) Extent = full; }
             Refresh();
         }
-        public void ClearLayers() { m_Layers.Clear(); Refresh(); }
         public void SelectFeature(ILayer layer, IFeature feature) { (layer as IFeatureSelection)?.Add(feature); }
         public void ClearSelection() { foreach (ILayer l in m_Layers) (l as IFeatureSelection)?.Clear(); }
         public int SelectionCount

@@ -148,7 +148,6 @@ namespace ESRI.ArcGIS.Geodatabase
     {
         IFields Fields { get; }
         int FindField(string Name);
-        string OIDFieldName { get; }
     }
     public interface ITable : IClass { }
     public interface IObjectClass : IClass
@@ -160,10 +159,8 @@ namespace ESRI.ArcGIS.Geodatabase
     {
         esriGeometryType ShapeType { get; }
         esriFeatureType FeatureType { get; }
-        string ShapeFieldName { get; }
         int FeatureCount(IQueryFilter QueryFilter);
         IFeatureCursor Search(IQueryFilter filter, bool Recycling);
-        IFeatureCursor Update(IQueryFilter filter, bool Recycling);
         IFeature GetFeature(int ID);
         IFeature CreateFeature();
     }
@@ -184,12 +181,9 @@ namespace ESRI.ArcGIS.Geodatabase
         IGeometry ShapeCopy { get; }
         IEnvelope Extent { get; }
     }
-    public interface ICursor { IRow NextRow(); }
     public interface IFeatureCursor
     {
         IFeature NextFeature();
-        void UpdateFeature(IFeature Object);
-        void DeleteFeature();
     }
     public interface IQueryFilter
     {
@@ -587,8 +581,6 @@ namespace ESRI.ArcGIS.Geodatabase
         public IFields Fields { get { return m_fields; } }
         internal Fields FieldList { get { return m_fields; } }
         public int FindField(string Name) { return m_fields.FindField(Name); }
-        public string OIDFieldName { get { return m_fields.m_list[m_oidIndex].Name; } }
-        public string ShapeFieldName { get { return m_fields.m_list[m_shapeIndex].Name; } }
 
         // IDataset
         public string BrowseName { get { return Name; } }
@@ -649,7 +641,6 @@ namespace ESRI.ArcGIS.Geodatabase
 
         public int FeatureCount(IQueryFilter QueryFilter) { return Select(QueryFilter).Count; }
         public IFeatureCursor Search(IQueryFilter filter, bool Recycling) { return new FeatureCursor(Select(filter).Select(MakeFeature)); }
-        public IFeatureCursor Update(IQueryFilter filter, bool Recycling) { return Search(filter, Recycling); }
         #endregion
 
         #region query
@@ -896,15 +887,12 @@ namespace ESRI.ArcGIS.Geodatabase
         }
     }
 
-    internal class FeatureCursor : IFeatureCursor, ICursor
+    internal class FeatureCursor : IFeatureCursor
     {
         private readonly IEnumerator<Feature> m_features;
         private Feature m_current;
         public FeatureCursor(IEnumerable<Feature> features) { m_features = features.ToList().GetEnumerator(); }
         public IFeature NextFeature() { m_current = m_features.MoveNext() ? m_features.Current : null; return m_current; }
-        public IRow NextRow() { return NextFeature(); }
-        public void UpdateFeature(IFeature Object) { Object.Store(); }
-        public void DeleteFeature() { if (m_current != null) m_current.Delete(); }
     }
 
     /// <summary>A grid of Z values: cell (row, col) has its centre at

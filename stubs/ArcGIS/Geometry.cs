@@ -127,7 +127,6 @@ namespace ESRI.ArcGIS.Geometry
     {
         void Move(double dx, double dy);
         void Rotate(IPoint Origin, double rotationAngle);
-        void Scale(IPoint Origin, double sx, double sy);
     }
 
     public interface IZAware
@@ -285,12 +284,6 @@ namespace ESRI.ArcGIS.Geometry
                 p.X = ox + x * c - y * s;
                 p.Y = oy + x * s + y * c;
             });
-        }
-
-        public void Scale(IPoint Origin, double sx, double sy)
-        {
-            double ox = Origin.X, oy = Origin.Y;
-            Apply(p => { p.X = ox + (p.X - ox) * sx; p.Y = oy + (p.Y - oy) * sy; });
         }
 
         /// <summary>Nearest vertex / end point / boundary point within searchRadius. For a vertex or end point,
