@@ -724,19 +724,7 @@ namespace IXVOTEC.MSRP.EditorFramework
         /// </summary>
         public void OrderWorkspaceEvent()
         {
-            if (m_VersionedWorkspaceEvent != null)
-            {
-                m_VersionedWorkspaceEvent.OnStartEditing -= WorkspaceEdit_OnStartEditing;
-                m_VersionedWorkspaceEvent.OnStopEditing -= WorkspaceEdit_OnStopEditing;
-                m_VersionedWorkspaceEvent.OnUndoEditOperation -= WorkspaceEdit_OnUndoEditOperation;
-                m_VersionedWorkspaceEvent.OnRedoEditOperation -= WorkspaceEdit_OnRedoEditOperation;
-                m_VersionedWorkspaceEvent.OnStartEditOperation -= WorkspaceEdit_OnStartEditOperation;
-                m_VersionedWorkspaceEvent.OnStopEditOperation -= WorkspaceEdit_OnStopEditOperation;
-                m_VersionedWorkspaceEvent.OnAbortEditOperation -= WorkspaceEdit_OnAbortEditOperation;
-            }
             m_VersionedWorkspaceEvent = IXVOTEC.MSRP.MSRPCommonSupportLib.SdeGDBManager.Instance.CurSdeWorkspace as IWorkspaceEditEvents_Event;
-            if (m_VersionedWorkspaceEvent == null)
-                return;
             m_VersionedWorkspaceEvent.OnStartEditing += WorkspaceEdit_OnStartEditing;
             m_VersionedWorkspaceEvent.OnStopEditing += WorkspaceEdit_OnStopEditing;
             m_VersionedWorkspaceEvent.OnUndoEditOperation += WorkspaceEdit_OnUndoEditOperation;
