@@ -890,9 +890,8 @@ namespace ESRI.ArcGIS.Geodatabase
     internal class FeatureCursor : IFeatureCursor
     {
         private readonly IEnumerator<Feature> m_features;
-        private Feature m_current;
         public FeatureCursor(IEnumerable<Feature> features) { m_features = features.ToList().GetEnumerator(); }
-        public IFeature NextFeature() { m_current = m_features.MoveNext() ? m_features.Current : null; return m_current; }
+        public IFeature NextFeature() { return m_features.MoveNext() ? m_features.Current : null; }
     }
 
     /// <summary>A grid of Z values: cell (row, col) has its centre at
