@@ -18,6 +18,7 @@ namespace IXVOTEC.MSRP.EditorExample
                                             managePropEditUICtrl1, editorHelpUICtrl1);
             m_EditorBus.AttachComponent(axMapControl1, editorControllerUICtrl1);
             m_EditorBus.CurSnappingUIControl = editorHelpUICtrl1;
+            m_EditorBus.OnEditedFeatLayerChanged += new EditedFeatLayerChangedDelegate(EditorBus_OnEditedFeatLayerChanged);
         }
 
         public IEditorBus EditorBus
@@ -38,6 +39,15 @@ namespace IXVOTEC.MSRP.EditorExample
             axMapControl1.CurrentTool = pTool;
             m_EditorBus.CurEditorCommand = pTool;
             return pTool;
+        }
+
+        /// <summary>
+        /// 活动图层改变时,编辑工具若为当前工具则在新图层上重新开始
+        /// </summary>
+        private void EditorBus_OnEditedFeatLayerChanged(ESRI.ArcGIS.Carto.IFeatureLayer pNewFeatLayer)
+        {
+            if (axMapControl1.CurrentTool is EditVertexTool)
+                StartEditTool();
         }
 
         private void tsbEditTool_Click(object sender, EventArgs e)

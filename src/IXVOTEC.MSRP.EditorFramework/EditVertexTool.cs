@@ -143,6 +143,16 @@ namespace IXVOTEC.MSRP.EditorFramework
                 m_pFeature == null ? EnumFeatureSelectedState.None : EnumFeatureSelectedState.Vertex);
         }
 
+        /// <summary>
+        /// 其它组件(如图层属性表)选择了本图层的图元:以它为当前图元,面板的编辑落在该图元上
+        /// </summary>
+        public override void m_CurEditorBus_OnEditedFeatureChanged(IEditorComponent CurEditorComponent,
+            IFeature pNewFeat, IFeature pOldFeat, EnumFeatureSelectedState eEnumFeatureSelectedState)
+        {
+            if (pNewFeat != null && m_pFeatureLayer != null && pNewFeat.Class == m_pFeatureLayer.FeatureClass)
+                m_pFeature = pNewFeat;
+        }
+
         private void mnuAddNode_Click(object sender, EventArgs e)
         {
             if (m_IsNearFeature && !m_IsVertexSelect)
@@ -336,11 +346,11 @@ namespace IXVOTEC.MSRP.EditorFramework
                         if (m_pFeature.Fields.get_Field(i).Editable)
                             pNewFeature.set_Value(i, m_pFeature.get_Value(i));
                     }
-                    ValidateGeometry(pBreakPart);
+                    SimplifyKeepZ(pBreakPart);
                     pNewFeature.Shape = pBreakPart;
                     pNewFeature.Store();
                 }
-                ValidateGeometry(pGeometry);
+                SimplifyKeepZ(pGeometry);
                 m_pFeature.Shape = pGeometry;
                 m_pFeature.Store();
                 pWorkspaceEdit.StopEditOperation();
@@ -354,6 +364,19 @@ namespace IXVOTEC.MSRP.EditorFramework
             m_CurEditorBus.CurCmdEditedGeometry = m_pFeature.ShapeCopy;
             m_pActiveView.PartialRefresh(esriViewDrawPhase.esriViewGeography, null, null);
             return true;
+        }
+
+        /// <summary>
+        /// 同 ValidateGeometry(闭合、定向、简化),但保留面板显示的节点Z
+        /// </summary>
+        private void SimplifyKeepZ(IGeometry pGeometry)
+        {
+            ITopologicalOperator2 pTopoOperator = pGeometry as ITopologicalOperator2;
+            if (pTopoOperator == null)
+                return;
+            ((IZAware)pGeometry).ZAware = true;
+            pTopoOperator.IsKnownSimple = false;
+            pTopoOperator.Simplify();
         }
 
         private void ShowOperateMsg(string strNotifyMsg, string strResultMsg)

@@ -297,6 +297,17 @@ namespace EditorFramework.Tests
                 host.Bus.RaiseEditedFeatureDeleted(tool, created);
                 Assert.Equal(-1, RowOf(grd, created.OID));
 
+                // with DF3 selected by the tool, a row picked in the table becomes the tool's feature:
+                // the panel's edit lands on it (C2)
+                host.Map.Extent = layer.FeatureClass.GetFeature(3).Shape.Envelope;
+                Edit.Click(host, 150, 475);
+                Assert.Equal(3, host.Bus.CurCmdEditedFeature.OID);
+                ClickRow(grd, RowOf(grd, 2));
+                Edit.SelectRow(host.Form.geoPropEditUICtrl1, 0);
+                Edit.Type(host.Form.geoPropEditUICtrl1, "txtF0Z", "5");
+                ESRI.ArcGIS.Geometry.IPoint first = ((ESRI.ArcGIS.Geometry.IPointCollection)layer.FeatureClass.GetFeature(2).Shape).get_Point(0);
+                Assert.Equal("38400200 5", first.X + " " + first.Z);
+
                 ((ToolStripComboBox)host.Button("tscEditedLayer")).SelectedItem = "钻孔";
                 Assert.Equal("图层属性编辑器-钻孔", table.Text);
                 Assert.Equal(host.Controller.CurEditedFeatLayer.FeatureClass.FeatureCount(null), grd.Rows.Count);

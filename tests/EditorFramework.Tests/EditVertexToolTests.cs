@@ -111,22 +111,27 @@ namespace EditorFramework.Tests
             return (IPointCollection)((IFeatureClass)f.Class).GetFeature(f.OID).Shape;
         }
 
-        // the shape's vertices (Z set to 0) are the offsets, and the panel's list (if given) shows them
+        // the shape's vertices are the offsets, and the panel's list (if given) shows them
         public static void AssertVertices(IPointCollection pc, ListView list, params double[] dxy)
         {
             string expected = "", stored = "", listed = "";
             for (int i = 0; i < dxy.Length; i += 2)
                 expected += dxy[i] + " " + dxy[i + 1] + ",";
             for (int i = 0; i < pc.PointCount; i++)
-            {
                 stored += Offsets(pc.get_Point(i).X, pc.get_Point(i).Y);
-                Assert.Equal(0, pc.get_Point(i).Z);
-            }
             Assert.Equal(expected, stored);
             if (list == null) return;
             foreach (ListViewItem row in list.Items)
                 listed += Offsets(double.Parse(row.SubItems[1].Text), double.Parse(row.SubItems[2].Text));
             Assert.Equal(expected, listed);
+        }
+
+        public static string Zs(IPointCollection pc)
+        {
+            string zs = "";
+            for (int i = 0; i < pc.PointCount; i++)
+                zs += pc.get_Point(i).Z.ToString("0.##") + " ";
+            return zs.Trim();
         }
 
         private static string Offsets(double x, double y)
@@ -171,9 +176,12 @@ namespace EditorFramework.Tests
                 Edit.Click(host, 50, 1);
                 Control panel = host.Form.geoPropEditUICtrl1;
                 Edit.SelectRow(panel, 1);
-                Assert.Equal("38400250.00000", Edit.Find<TextBox>(panel, "txtF0X").Text);
+                TextBox x = Edit.Find<TextBox>(panel, "txtF0X");
+                Assert.Equal("38400250.00000", x.Text);
+                Assert.Equal(1, ((TableLayoutPanel)x.Parent).GetColumn(x));   // in the column of Y and Z, not the label's
                 Edit.Type(panel, "txtF0X", "38400270", "txtF0Y", "4100410", "txtF0Z", "5");
                 Edit.AssertVertices(Edit.Stored(f), Edit.Vertices(panel), 0, 0, 120, 10, 200, 20);
+                Assert.Equal("0 5 0", Edit.Zs(Edit.Stored(f)));
                 Assert.True(Edit.Vertices(panel).Items[1].Selected);
 
                 host.Controller.DoEitorControl(EnumEditorControlOperation.Undo);
@@ -197,14 +205,15 @@ namespace EditorFramework.Tests
 
                 Edit.Menu(panel, "mnuAddVertex").PerformClick();
                 Assert.Equal("38400350.00000", Edit.Find<TextBox>(panel, "txtF0X").Text);
-                Edit.Type(panel, "txtF0X", "38400400", "txtF0Y", "4100450", "txtF0Z", "0");
+                Edit.Type(panel, "txtF0X", "38400400", "txtF0Y", "4100450", "txtF0Z", "-3");
                 Edit.AssertVertices(Edit.Stored(f), list, 0, 0, 100, 0, 200, 0, 250, 50);
 
                 Edit.SelectRow(panel, 1);
                 Edit.Menu(panel, "mnuInsertVertex").PerformClick();
                 Assert.Equal("38400200.00000", Edit.Find<TextBox>(panel, "txtF0X").Text);
-                Edit.Type(panel, "txtF0Y", "4100390", "txtF0Z", "0");
+                Edit.Type(panel, "txtF0Y", "4100390", "txtF0Z", "4");
                 Edit.AssertVertices(Edit.Stored(f), list, 0, 0, 50, -10, 100, 0, 200, 0, 250, 50);
+                Assert.Equal("0 4 0 0 -3", Edit.Zs(Edit.Stored(f)));
 
                 Edit.SelectRow(panel, 2);
                 Edit.Menu(panel, "mnuDeleteVertex").PerformClick();
@@ -225,7 +234,7 @@ namespace EditorFramework.Tests
             }
         }
 
-        // C4: each of the six extensions appends the computed vertex.
+        // C4: each of the six extensions appends the computed vertex, with its Z.
         [Fact]
         public void C4_SixExtensions_AppendTheComputedVertex()
         {
@@ -243,7 +252,7 @@ namespace EditorFramework.Tests
                     new[] { "txtF4B", "90", "txtF4L", "10" },                      // same grade, warp 90
                     new[] { "txtF3B", "90", "txtF3L", "10" },                      // same grade, azimuth 90
                     new[] { "txtF5B", "180", "txtF5A", "0", "txtF5L", "10" },      // azimuth, grade, length
-                    new[] { "txtF6B", "90", "txtF6A", "45", "txtF6Z", "-10" },     // azimuth, grade, end Z
+                    new[] { "txtF6B", "90", "txtF6A", "-45", "txtF6Z", "5" },     // azimuth, falling grade, end Z
                 };
                 double[] expected = { 110, 0, 120, 0, 120, -10, 130, -10, 130, -20, 140, -20 };
                 for (int i = 0; i < 6; i++)
@@ -256,6 +265,7 @@ namespace EditorFramework.Tests
                     Assert.Equal(Edit.Y0 + expected[2 * i + 1], pc.get_Point(i + 2).Y, 6);
                 }
                 Assert.Equal(8, Edit.Vertices(panel).Items.Count);
+                Assert.Equal("0 0 0 5 10 15 15 5", Edit.Zs(Edit.Stored(f)));
             }
         }
 
@@ -377,14 +387,16 @@ namespace EditorFramework.Tests
             }
         }
 
-        // D1: the tool's edits pass ValidateGeometry: a polygon is closed and turned clockwise, Z set.
+        // B2, C1: the current tool follows the active layer; D1: its edits close a polygon and turn it
+        // clockwise, keeping the typed Z.
         [Fact]
-        public void D1_EditedPolygon_IsClosedOrientedWithZ()
+        public void D1_ToolFollowsTheActiveLayer_EditedPolygon_IsClosedOrientedWithZ()
         {
             using (Host host = Host.Start())
             {
-                ((ToolStripComboBox)host.Button("tscEditedLayer")).SelectedItem = "采空区";
                 Edit.Start(host);
+                ((ToolStripComboBox)host.Button("tscEditedLayer")).SelectedItem = "采空区";
+                Assert.Same(host.Controller.CurEditedFeatLayer, host.Bus.CurCmdEditedFeatureLayer);
                 IPointCollection ring = new PolygonClass();
                 Edit.Add(ring, new double[] { 0, 0, 100, 0, 100, 50 });   // counter-clockwise, open
                 IFeature f = Edit.New(host, (IGeometry)ring);
@@ -393,6 +405,7 @@ namespace EditorFramework.Tests
                 Edit.Menu(panel, "mnuAddVertex").PerformClick();
                 Edit.Type(panel, "txtF0X", "38400150", "txtF0Y", "4100450", "txtF0Z", "7");
                 Edit.AssertVertices(Edit.Stored(f), null, 0, 0, 0, 50, 100, 50, 100, 0, 0, 0);
+                Assert.Equal("0 7 0 0 0", Edit.Zs(Edit.Stored(f)));
                 Assert.True(((IArea)Edit.Stored(f)).Area > 0);
             }
         }

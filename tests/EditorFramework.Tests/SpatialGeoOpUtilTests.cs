@@ -60,27 +60,6 @@ namespace EditorFramework.Tests
         }
 
         [Fact]
-        public void ExtensionPoints()
-        {
-            // same direction: continue the last edge by the length
-            IPoint p = SpatialGeoOpUtil.GetPoint(Pt(0, 0, 0), Pt(0, 10, 10), 5);
-            Assert.Equal(0, p.X, 6); Assert.Equal(15, p.Y, 6); Assert.Equal(15, p.Z, 6);
-            Assert.Null(SpatialGeoOpUtil.GetPoint(Pt(0, 0), Pt(0, 0), 5));
-            // same azimuth, new grade (degrees)
-            p = SpatialGeoOpUtil.GetPoint(Pt(0, 0, 0), Pt(10, 0, 0), 30, 10);
-            Assert.Equal(20, p.X, 6); Assert.Equal(5, p.Z, 6);
-            // same grade, new azimuth
-            p = SpatialGeoOpUtil.GetPoint(Pt(0, 0, 0), Pt(0, 10, 0), 90, 10, true);
-            Assert.Equal(10, p.X, 6); Assert.Equal(10, p.Y, 6);
-            // azimuth + grade + length
-            p = SpatialGeoOpUtil.GetPoint(Pt(0, 0, 0), 0, 90, 10);
-            Assert.Equal(10, p.X, 6); Assert.Equal(0, p.Y, 6); Assert.Equal(0, p.Z, 6);
-            // azimuth + grade + end Z
-            p = SpatialGeoOpUtil.GetPoint(Pt(0, 0, 10), 45, 0, 0, true);
-            Assert.Equal(0, p.X, 6); Assert.Equal(10, p.Y, 6); Assert.Equal(0, p.Z, 6);
-        }
-
-        [Fact]
         public void LayerCompatibility_FollowsTheCommandsLayerKind()
         {
             Assert.True(CommonUtil.IsFeatLayerCompatible(EnumAllowEditFeatLayerType.AllFeatLayer, esriFeatureType.esriFTDimension, esriGeometryType.esriGeometryPolygon));

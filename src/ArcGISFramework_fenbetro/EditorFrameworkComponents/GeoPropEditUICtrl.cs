@@ -413,7 +413,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             this.tlpInput0.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 117F));
             this.tlpInput0.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 78F));
             this.tlpInput0.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 231F));
-            this.tlpInput0.Controls.Add(this.txtF0X, 0, 0);
+            this.tlpInput0.Controls.Add(this.txtF0X, 1, 0);
             this.tlpInput0.Controls.Add(this.label4, 0, 0);
             this.tlpInput0.Controls.Add(this.label5, 0, 1);
             this.tlpInput0.Controls.Add(this.txtF0Y, 1, 1);

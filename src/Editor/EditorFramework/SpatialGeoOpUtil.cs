@@ -305,8 +305,8 @@ namespace IXVOTEC.MSRP.EditorFramework
             double doubleAlf = Math.PI * alf / 180;
             double doubleBta = Math.PI * bta / 180;
 
-            doubleX = pStartPoint.X + (pStartPoint.Z - h1) / Math.Tan(doubleAlf) * Math.Sin(doubleBta);
-            doubleY = pStartPoint.Y + (pStartPoint.Z - h1) / Math.Tan(doubleAlf) * Math.Cos(doubleBta);
+            doubleX = pStartPoint.X + (h1 - pStartPoint.Z) / Math.Tan(doubleAlf) * Math.Sin(doubleBta);
+            doubleY = pStartPoint.Y + (h1 - pStartPoint.Z) / Math.Tan(doubleAlf) * Math.Cos(doubleBta);
             doubleZ = h1;
             IPoint pPoint = new PointClass();
             pPoint.X = doubleX;
