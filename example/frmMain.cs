@@ -82,6 +82,7 @@ namespace IXVOTEC.MSRP.EditorExample
         {
             bool bMapHasUpdated;
             editorControllerUICtrl1.ProcessMapEditedChanged(out bMapHasUpdated);
+            e.Cancel = false;   //Mono在关闭时校验所有子控件,面板拒绝的输入不应阻止关闭
         }
     }
 }

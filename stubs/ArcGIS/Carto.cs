@@ -296,12 +296,14 @@ namespace ESRI.ArcGIS.Carto
         }
         static string Str(double d) { return d.ToString("R", CultureInfo.InvariantCulture); }
 
-        // opens every layer through the geodatabase; a missing file or dataset throws
+        // opens every layer through the geodatabase; a missing file or dataset, or a file that is not a map document, throws
         public void Open(string sDocument, string password)
         {
             string path = Path.GetFullPath(sDocument);
             var doc = new XmlDocument();
             doc.Load(path);
+            if (doc.DocumentElement.Name != "MapDocument")
+                throw new InvalidDataException(path + " is not a map document.");
             string dir = Path.GetDirectoryName(path);
             var maps = new List<IMap>();
             foreach (XmlElement me in doc.DocumentElement.SelectNodes("Map"))

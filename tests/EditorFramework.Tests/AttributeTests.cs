@@ -148,17 +148,23 @@ namespace EditorFramework.Tests
         }
 
         [Fact]
-        public void B9_AttributeButton_OpensTheTableOfTheActiveLayer_Once()
+        public void B9_AttributeButton_OpensTheTableOfTheActiveLayer_Once_FollowsALayerChange()
         {
             using (Host host = Host.Start("M3"))
             {
-                ToolStripComboBox layers = (ToolStripComboBox)host.Button("tscEditedLayer");
-                layers.SelectedItem = "钻孔";
+                IFeatureLayer faults = host.Controller.CurEditedFeatLayer;
                 host.Button("tsbAttribute").PerformClick();
                 host.Button("tsbAttribute").PerformClick();
                 Form table = Owned(host, "frmLayerPropertyEditor");
+                DataGridView grd = Find<DataGridView>(table, "grdFeaturesInfo");
+                ClickRow(grd, RowOf(grd, 2));
+                ((ToolStripComboBox)host.Button("tscEditedLayer")).SelectedItem = "钻孔";
                 Assert.Equal("图层属性编辑器-钻孔", table.Text);
-                Assert.Equal(host.Controller.CurEditedFeatLayer.FeatureClass.FeatureCount(null), Find<DataGridView>(table, "grdFeaturesInfo").Rows.Count);
+                Assert.Equal(host.Controller.CurEditedFeatLayer.FeatureClass.FeatureCount(null), grd.Rows.Count);
+                // after the layer change no feature is current: 保存 writes nothing
+                ToolStrip tools = Find<ToolStrip>(table, "toolStrip1");
+                Assert.Contains(Modal.Close(() => tools.Items["tlbSave"].PerformClick()), s => s.Contains("当前选择图元为空"));
+                Assert.Equal((short)2, Stored(faults, 2, "FAULTKIND"));
                 Assert.Same(table, host.Bus.CurLayerAttributeEditor);
                 table.Close();
                 Assert.Null(host.Bus.CurLayerAttributeEditor);
@@ -311,6 +317,34 @@ namespace EditorFramework.Tests
                 ((ToolStripComboBox)host.Button("tscEditedLayer")).SelectedItem = "钻孔";
                 Assert.Equal("图层属性编辑器-钻孔", table.Text);
                 Assert.Equal(host.Controller.CurEditedFeatLayer.FeatureClass.FeatureCount(null), grd.Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void E2_Table_UpdateClassCode_StoresTheCombinedCodes_AdvancedQueryOpensOnItsLayer()
+        {
+            using (Host host = Host.Start("M3"))
+            {
+                IFeatureLayer layer = host.Controller.CurEditedFeatLayer;
+                IFeature f1 = layer.FeatureClass.GetFeature(1);
+                Host.Workspace.StartEditOperation();
+                f1.set_Value(f1.Fields.FindField("CLASSCODE"), (short)22);   // a wrong code set by hand
+                f1.Store();
+                Host.Workspace.StopEditOperation();
+                host.Button("tsbAttribute").PerformClick();
+                Form table = Owned(host, "frmLayerPropertyEditor");
+                DataGridView grd = Find<DataGridView>(table, "grdFeaturesInfo");
+                ToolStrip tools = Find<ToolStrip>(table, "toolStrip1");
+                Assert.Equal("逆断层下盘线", grd.Rows[RowOf(grd, 1)].Cells["分类代码"].Value);
+
+                tools.Items["tsbUpdateClassCode"].PerformClick();
+                Assert.Equal((short)11, Stored(layer, 1, "CLASSCODE"));
+                Assert.Equal("正断层上盘线", grd.Rows[RowOf(grd, 1)].Cells["分类代码"].Value);
+
+                tools.Items["tlbAdQuery"].PerformClick();
+                FrmSearchAnyOnOneLayer query = Application.OpenForms.OfType<FrmSearchAnyOnOneLayer>().Single();
+                Assert.Equal("断层", Find<ComboBox>(query, "CmbLayersName").Text);
+                query.Close();
             }
         }
     }

@@ -170,7 +170,7 @@ namespace EditorFramework.Tests
         }
 
         [Fact]
-        public void MapFile_OpensItsLayers_AndSavedAsReopensWithTheSameLayers()
+        public void MapFile_OpensItsLayers_SavedAsReopensWithTheSameLayers_NotAMapDocumentIsRefused()
         {
             string copy = DataFile("copy-" + Guid.NewGuid().ToString("N") + ".mxd");
             using (Host host = Host.Start("M3"))
@@ -178,6 +178,16 @@ namespace EditorFramework.Tests
                 Modal.Answer(() => host.Controller.DoEitorControl(EnumEditorControlOperation.SaveTempMap),
                              f => { if (f.GetType().Name == "DialogForm") Modal.ChooseFile(f, copy); else f.Close(); });
                 Assert.True(File.Exists(copy));
+
+                // a file that is not a map document is refused and left as it was
+                string notes = DataFile("notes-" + Guid.NewGuid().ToString("N") + ".mxd");
+                File.WriteAllText(notes, "<Notes/>");
+                Modal.Answer(() => host.Controller.DoEitorControl(EnumEditorControlOperation.OpenTempMap),
+                             f => { if (f.GetType().Name == "DialogForm") Modal.ChooseFile(f, notes); else f.Close(); });
+                Assert.Equal("M3", host.Controller.CurEditedCoalSeamCode);
+                Assert.True(host.Controller.OpenCoalSeamMapLayers("M9", ""));
+                Assert.Equal("<Notes/>", File.ReadAllText(notes));
+                File.Delete(notes);
             }
             try
             {
@@ -193,13 +203,17 @@ namespace EditorFramework.Tests
         }
 
         [Fact]
-        public void PendingEdits_AreAskedAboutOnClosing()
+        public void PendingEdits_AreAskedAboutOnClosing_ThenTheWindowCloses()
         {
             using (Host host = Host.Start("M3"))
             {
+                Edit.Start(host);
+                host.Map.Extent = host.Controller.CurEditedFeatLayer.FeatureClass.GetFeature(2).Shape.Envelope;
+                Edit.Click(host, 350, 250);   // F2 selected: the geometry panel's boxes are enabled
                 SetName(FirstFault(host), "closing");
                 List<string> asked = Modal.Close(() => host.Form.Close(), DialogResult.No);
                 Assert.Contains(asked, s => s.Contains("是否保存"));
+                Assert.True(host.Form.IsDisposed);
                 Assert.False(Host.Workspace.IsBeingEdited());
                 Assert.NotEqual("closing", FirstFault(host).get_Value(FirstFault(host).Fields.FindField("NAME")));
             }

@@ -348,6 +348,11 @@ namespace IXVOTEC.MSRP.EditorFramework
         {
             try
             {
+                //逐个图元计算并保存组合分类编码(图层无分类编码字段时不变),再重新加载表格
+                IFeatureCursor pFeatureCursor = m_pFeatureLayer.Search(null, false);
+                for (IFeature pFeature = pFeatureCursor.NextFeature(); pFeature != null; pFeature = pFeatureCursor.NextFeature())
+                    m_CurManagePropManager.CalcAndSaveCombinClassCode(m_CurEditorBus.CurEditorControllerUI.CurWorkspaceEdit, pFeature);
+                LoadFeaturesInfoToGrid();
             }
             catch (System.Exception)
             {
@@ -356,6 +361,8 @@ namespace IXVOTEC.MSRP.EditorFramework
         //高级查询急点击事件
         private void tlbAdQuery_Click(object sender, EventArgs e)
         {
+            if (m_pFeatureLayer != null)
+                FrmSearchAnyOnOneLayer.ExcuteAnyOneLayerSearch(m_pFeatureLayer, m_pActiveView.FocusMap, m_CurEditorBus.CurEditorControllerUI.CurEditedCoalSeamCode, this);
         }
         #endregion      
 
@@ -459,6 +466,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             //删除主表但没刷新相关表情况，这里考虑在新图层中有删除图元的时候，先要表清空在加载值
             try
             {
+                m_pCurEditedFeature = null;
                 DataTable dt = grdFeaturesInfo.DataSource as DataTable;
                 dt.Rows.Clear();
                 grdFeaturesInfo.DataSource = null;
