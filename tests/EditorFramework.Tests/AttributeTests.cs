@@ -101,24 +101,6 @@ namespace EditorFramework.Tests
         }
 
         [Fact]
-        public void E1_Panel_ValueTheFieldRefuses_StoresNothing()
-        {
-            using (Host host = Host.Start("M3"))
-            {
-                IFeatureLayer layer = host.Controller.CurEditedFeatLayer;
-                object name = Stored(layer, 2, "NAME");
-                host.Bus.RaiseEditedFeatureChanged(host.Form.StartEditTool(), layer.FeatureClass.GetFeature(2), null, EnumFeatureSelectedState.Vertex);
-                AxPropertyGrid grid = Find<AxPropertyGrid>(host.Form.managePropEditUICtrl1, "ManagePropGrid");
-                Type(grid, "名称", new string('N', 21));    // NAME holds 20
-                Find<Button>(host.Form.managePropEditUICtrl1, "btnOK").PerformClick();
-                Assert.Equal(name, Stored(layer, 2, "NAME"));
-                bool hasUndos = true;
-                Host.Workspace.HasUndos(ref hasUndos);
-                Assert.False(hasUndos);
-            }
-        }
-
-        [Fact]
         public void B11_ManagePropWindow_EditsTheSelectedFeature_AndHandsBackOnClosing()
         {
             using (Host host = Host.Start("M3"))

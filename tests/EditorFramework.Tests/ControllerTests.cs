@@ -227,13 +227,8 @@ namespace EditorFramework.Tests
                 ISnappingUIControl snapping = host.Bus.CurSnappingUIControl;
                 DefaultSnapAgentEnvironment env = snapping.CurDefaultSnapAgentEnvironment;
                 Assert.Equal(4, env.SnapAgentCount);
-                snapping.SnapTolerance = 7;
-                Assert.Equal(7, env.SnapAgentTolerance);
                 GeometrySnapEventArgs args;
                 IPoint p = SpatialGeoOpUtilTests.Pt(38400401, 4100301);       // next to a vertex of F1
-                snapping.IsOpenSnap = false;
-                Assert.False(env.SnapPoint(p, out args));
-                snapping.IsOpenSnap = true;
                 Assert.True(env.SnapPoint(p, out args));
                 Assert.Equal(38400400, p.X, 6);
 

@@ -40,8 +40,12 @@ namespace EditorFramework.Tests
         public ESRI.ArcGIS.Controls.AxMapControl Map { get { return Form.axMapControl1; } }
         public static IWorkspaceEdit Workspace { get { return (IWorkspaceEdit)SdeGDBManager.Instance.CurSdeWorkspace; } }
 
-        public ToolStripItem Button(string name) { return Controller.Items[name]; }
-        public ToolStripComboBox Combo(string name) { return (ToolStripComboBox)Controller.Items[name]; }
+        // the controller's toolbar item held in the field of that name (two items share the name "tsbAttribute")
+        public ToolStripItem Button(string name)
+        {
+            return (ToolStripItem)typeof(EditorControllerUICtrl).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Controller);
+        }
+        public ToolStripComboBox Combo(string name) { return (ToolStripComboBox)Button(name); }
 
         // calls a non-public member, e.g. a control's protected On* raiser
         public static object Call(object target, string method, params object[] args)

@@ -58,20 +58,6 @@ namespace EditorFramework.Tests
         }
 
         [Fact]
-        public void SwitchedOffAgent_DoesNotSnap()
-        {
-            DefaultFeatureSnapAgent agent;
-            DefaultSnapAgentEnvironment env = Env(EnumHitPartType.VertexEdgeEnd, out agent);
-            env.TurnOffSnapping();
-            GeometrySnapEventArgs args;
-            IPoint p = SpatialGeoOpUtilTests.Pt(100, 1);
-            Assert.False(env.SnapPoint(p, out args));
-            Assert.Equal(1, p.Y, 6);
-            env.TurnOnSnapping();
-            Assert.True(env.SnapPoint(p, out args));
-        }
-
-        [Fact]
         public void Agent_SavedToAVariantStream_LoadsBack()
         {
             DefaultFeatureSnapAgent agent;

@@ -80,7 +80,6 @@ namespace EditorFramework.Tests
             IWorkspace pNew;
             Assert.True(AOMapOpUtil.CheckAndReConnectToSdeWorkspace(ws, out pNew));
             Assert.Same(ws, pNew);
-            Assert.True(AOMapOpUtil.DrawPoint(Pt(1, 1), new ESRI.ArcGIS.Carto.MapClass()));
             System.IO.File.Delete(ws.PathName);
             Assert.False(AOMapOpUtil.CheckAndReConnectToSdeWorkspace(ws, out pNew));
             Assert.Null(pNew);

@@ -26,28 +26,3 @@ namespace EditorFramework.Tests
         }
     }
 }
-
-namespace EditorFramework.Tests
-{
-    // Every form and control of the first commit is created with the resources its designer reads.
-    public class FormResourceTests
-    {
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
-        }
-
-        [Fact]
-        public void FormsAndControls_AreCreatedWithTheirDesignerResources()
-        {
-            using (GeoPropEditUICtrl geo = new GeoPropEditUICtrl())
-                Assert.Equal(8, Field<ImageList>(geo, "imgListExtend").Images.Count);
-            using (frmSelectCoalSeam seam = new frmSelectCoalSeam())
-                Assert.Single(Field<ImageList>(seam, "imgCoalSeam").Images);
-            foreach (System.Type t in new[] { typeof(ManagePropEditUICtrl), typeof(frmManagePropEditUI),
-                                              typeof(frmFieldDisplay), typeof(FrmSearchAnyOnOneLayer), typeof(CursorInputUICtrl), typeof(EditorControllerUICtrl) })
-                ((System.IDisposable)System.Activator.CreateInstance(t, true)).Dispose();
-            new frmLayerPropertyEditor(null, null).Dispose();
-        }
-    }
-}

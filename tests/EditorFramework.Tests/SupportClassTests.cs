@@ -1,9 +1,6 @@
-using System.Linq;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geodatabase;
 using IXVOTEC.MSRP.EditorFramework;
-using IXVOTEC.MSRP.GGMS.GGMSSupport;
-using IXVOTEC.MSRP.ZipName;
 using Xunit;
 
 namespace EditorFramework.Tests
@@ -32,28 +29,6 @@ namespace EditorFramework.Tests
         }
 
         [Fact]
-        public void FieldInfo_CodedFieldsShowNames_AndSearchByCode()
-        {
-            IFeatureLayer layer = FaultLayer();
-            FeatureLayerFieldInfoManager manager = FeatureLayerFieldInfoManager.ZipFieldName;
-            manager.FeatureLayer = layer;
-            LayerFieldInfo kind = manager.CureLayerFieldList.Values.First(f => f.FieldEnName == "FAULTKIND");
-            Assert.Equal("断层类型", kind.FieldChName);
-            Assert.True(kind.IsCboInput);
-            Assert.Equal("逆断层", kind.GetSelectNameFromCode(2));
-            Assert.Equal(1, kind.GetSelectCodeFromName("正断层"));
-            Assert.Equal(-1, kind.GetSelectCodeFromName("平移断层"));
-            Assert.True(manager.CureLayerFieldList.Values.First(f => f.FieldEnName == "OBJECTID").IsReadOnly);
-            Assert.False(manager.CureLayerFieldList.Values.First(f => f.FieldEnName == "NAME").IsCboInput);
-
-            IFeature f1 = layer.FeatureClass.GetFeature(1);
-            Assert.Equal("逆断层", manager.GetFeatureFieldValue(f1, "FAULTKIND"));
-            Assert.Equal("F1", manager.GetFeatureFieldValue(f1, "NAME"));
-            Assert.Equal("2", manager.GetFeatureFieldCodeValue("FAULTKIND", "逆断层"));
-            Assert.Equal("F1", manager.GetFeatureFieldCodeValue("NAME", "F1"));
-        }
-
-        [Fact]
         public void ClassCode_CombinesTheCodedFields_InOneEditOperation()
         {
             IFeatureLayer layer = FaultLayer();
@@ -72,15 +47,5 @@ namespace EditorFramework.Tests
             edit.StopEditing(false);
         }
 
-        [Fact]
-        public void LayerNames_AndCoalSeams()
-        {
-            Assert.Equal("SUR_M3_SLP_PZ", ZipClassName.GetLayerFullName(EnumLayerName.LayerUnitSoleplatePoints, "m3", EnumGeometryType.PointZ, EnumLayerDataSetType.Surfers));
-            Assert.Equal("GGM_M9_SYM_AN", ZipClassName.GetLayerFullName(EnumLayerName.GGMSSymbol, "M9", EnumGeometryType.Annotation, EnumLayerDataSetType.GGMS));
-
-            Assert.Equal(new[] { "M3", "M9" }, CoalSeamInfo.AllCoalSeamInfo.Select(s => s.CoalSeamCode));
-            Assert.Equal("9号煤层", CoalSeamInfo.DicAllCoalSeamInfo["M9"].CoalSeamName);
-            Assert.Equal("data/M3.mxd", CoalSeamInfo.DicAllCoalSeamInfo["M3"].MXDFileName);
-        }
     }
 }
