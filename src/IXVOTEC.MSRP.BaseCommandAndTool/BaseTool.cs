@@ -24,9 +24,6 @@ namespace IXVOTEC.MSRP.BaseCommandAndTool
         protected ContextMenuStrip m_RightButton = null;
         protected string m_name;
         protected string m_caption = "";
-        protected string m_category = "";
-        protected string m_toolTip = "";
-        protected string m_message = "";
         protected int m_cursor = 0;
         #endregion
 
@@ -57,18 +54,8 @@ namespace IXVOTEC.MSRP.BaseCommandAndTool
         {
         }
 
-        public virtual void OnClick()
-        {
-        }
-
         public virtual string Name { get { return m_name; } }
         public virtual string Caption { get { return m_caption; } }
-        public virtual string Category { get { return m_category; } }
-        public virtual string Tooltip { get { return m_toolTip; } }
-        public virtual string Message { get { return m_message; } }
-        public virtual int Bitmap { get { return 0; } }
-        public virtual bool Enabled { get { return m_pMapControl != null; } }
-        public virtual bool Checked { get { return false; } }
         #endregion
 
         #region ITool 成员
@@ -108,10 +95,6 @@ namespace IXVOTEC.MSRP.BaseCommandAndTool
                 return false;
             m_RightButton.Show(pControl, new System.Drawing.Point(x, y));
             return true;
-        }
-
-        public virtual void Refresh(int hdc)
-        {
         }
 
         public virtual bool Deactivate()

@@ -19,7 +19,7 @@ namespace ESRI.ArcGIS.Carto
     [Flags]
     public enum esriViewDrawPhase
     {
-        esriViewNone = 0, esriViewBackground = 1, esriViewGeography = 2, esriViewGeoSelection = 4,
+        esriViewGeography = 2, esriViewGeoSelection = 4,
         esriViewGraphics = 8, esriViewGraphicSelection = 16, esriViewForeground = 32
     }
 
@@ -72,7 +72,7 @@ namespace ESRI.ArcGIS.Carto
     public interface ILineElement { ILineSymbol Symbol { get; set; } }
     public interface IFillShapeElement { IFillSymbol Symbol { get; set; } }
     public interface IRectangleElement { }
-    public interface ITextElement { string Text { get; set; } ITextSymbol Symbol { get; set; } }
+    public interface ITextElement { string Text { get; set; } }
     public interface IAnnotationFeature { IElement Annotation { get; set; } }
 
     public abstract class ElementBase : IElement, IElementProperties, ITransform2D

@@ -9,28 +9,22 @@ using ESRI.ArcGIS.Geometry;
 
 namespace ESRI.ArcGIS.Display
 {
-    public enum esriSimpleMarkerStyle { esriSMSCircle = 0, esriSMSSquare = 1, esriSMSCross = 2, esriSMSX = 3, esriSMSDiamond = 4 }
-    public enum esriSimpleLineStyle { esriSLSSolid = 0, esriSLSDash = 1, esriSLSDot = 2, esriSLSDashDot = 3, esriSLSDashDotDot = 4, esriSLSNull = 5, esriSLSInsideFrame = 6 }
-    public enum esriSimpleFillStyle { esriSFSSolid = 0, esriSFSNull = 1, esriSFSHollow = 1, esriSFSHorizontal = 2, esriSFSVertical = 3, esriSFSForwardDiagonal = 4, esriSFSBackwardDiagonal = 5, esriSFSCross = 6, esriSFSDiagonalCross = 7 }
+    public enum esriSimpleMarkerStyle { }
+    public enum esriSimpleLineStyle { }
+    public enum esriSimpleFillStyle { esriSFSHollow = 1 }
     public enum esriArrowMarkerStyle { esriAMSPlain = 0 }
     public enum esriRasterOpCode { esriROPNotXOrPen = 10, esriROPCopyPen = 13 }
-    public enum esriScreenCache { esriNoScreenCache = -1, esriAllScreenCaches = -2, esriScreenRecording = -3 }
-    public enum esriTrackerStyle { esriTrackerNormal = 0, esriTrackerDominant = 1 }
+    public enum esriScreenCache { esriScreenRecording = -3 }
+    public enum esriTrackerStyle { esriTrackerDominant = 1 }
 
     // ---- colours and symbols (property holders) ----
-    public interface IColor { int RGB { get; set; } }
+    public interface IColor { }
     public interface IRgbColor : IColor { int Red { get; set; } int Green { get; set; } int Blue { get; set; } }
     public class RgbColorClass : IRgbColor
     {
         public int Red { get; set; }
         public int Green { get; set; }
         public int Blue { get; set; }
-        // Windows COLORREF order: red in the low byte
-        public int RGB
-        {
-            get { return (Red & 255) | (Green & 255) << 8 | (Blue & 255) << 16; }
-            set { Red = value & 255; Green = (value >> 8) & 255; Blue = (value >> 16) & 255; }
-        }
     }
 
     public interface ISymbol { esriRasterOpCode ROP2 { get; set; } }
@@ -43,7 +37,7 @@ namespace ESRI.ArcGIS.Display
     public interface ILineProperties { }
     public interface IFillSymbol { IColor Color { get; set; } ILineSymbol Outline { get; set; } }
     public interface ISimpleFillSymbol : IFillSymbol { esriSimpleFillStyle Style { get; set; } }
-    public interface ITextSymbol { double Size { get; set; } double Angle { get; set; } }
+    public interface ITextSymbol { double Angle { get; set; } }
 
     public abstract class SymbolBase : ISymbol
     {
@@ -78,7 +72,6 @@ namespace ESRI.ArcGIS.Display
     }
     public class TextSymbolClass : SymbolBase, ITextSymbol
     {
-        public double Size { get; set; } = 10;
         public double Angle { get; set; }  // degrees, counter-clockwise
     }
 
@@ -114,9 +107,7 @@ namespace ESRI.ArcGIS.Display
     {
         IPoint ToMapPoint(int x, int y);
         void FromMapPoint(IPoint mapPoint, out int x, out int y);
-        IEnvelope VisibleBounds { get; set; }
         double Rotation { get; set; }
-        double ScaleRatio { get; set; }
     }
 
     // The view is held as centre, resolution (map units per pixel), rotation (degrees, positive
@@ -128,8 +119,6 @@ namespace ESRI.ArcGIS.Display
         double m_CX, m_CY, m_Res;
         int m_W = 800, m_H = 600;
         internal event Action Changed;
-        internal int DeviceWidth { get { return m_W; } }
-        internal int DeviceHeight { get { return m_H; } }
 
         // a new device size keeps the centre and the scale
         internal void SetDeviceFrame(int width, int height)

@@ -38,15 +38,14 @@ namespace ESRI.ArcGIS.Geodatabase
         esriFieldTypeString = 4, esriFieldTypeDate = 5, esriFieldTypeOID = 6, esriFieldTypeGeometry = 7
     }
     public enum esriFeatureType { esriFTSimple = 1, esriFTAnnotation = 11, esriFTDimension = 13 }
-    public enum esriDatasetType { esriDTAny = 1, esriDTFeatureClass = 5, esriDTRasterDataset = 12 }
+    public enum esriDatasetType { esriDTFeatureClass = 5, esriDTRasterDataset = 12 }
     public enum esriWorkspaceConnectionStatus { esriWCSUp = 0, esriWCSDown = 1, esriWCSAvailable = 2 }
-    public enum esriVersionAccess { esriVersionAccessPrivate = 0, esriVersionAccessPublic = 1, esriVersionAccessProtected = 2 }
+    public enum esriVersionAccess { esriVersionAccessPublic = 1 }
 
     #region interfaces
     public interface IWorkspaceFactory
     {
         IWorkspace Open(IPropertySet ConnectionProperties, int hWnd);
-        IWorkspace OpenFromFile(string fileName, int hWnd);
     }
     public interface IWorkspaceFactoryStatus
     {
@@ -100,7 +99,6 @@ namespace ESRI.ArcGIS.Geodatabase
     }
     public interface IVersion
     {
-        string VersionName { get; }
         string Description { get; set; }
         esriVersionAccess Access { get; set; }
         IEnumLockInfo VersionLocks { get; }
@@ -109,25 +107,23 @@ namespace ESRI.ArcGIS.Geodatabase
     }
     public interface IVersionEdit { }
     public interface IVersionInfo { string VersionName { get; } }
-    public interface IEnumVersionInfo { IVersionInfo Next(); void Reset(); }
+    public interface IEnumVersionInfo { IVersionInfo Next(); }
     public interface ILockInfo { }
-    public interface IEnumLockInfo { ILockInfo Next(); void Reset(); }
+    public interface IEnumLockInfo { ILockInfo Next(); }
     public interface IDataset
     {
         string Name { get; }
         string BrowseName { get; }
         IName FullName { get; }
-        esriDatasetType Type { get; }
         IWorkspace Workspace { get; }
     }
-    public interface IEnumDataset { IDataset Next(); void Reset(); }
+    public interface IEnumDataset { IDataset Next(); }
 
     public interface IField
     {
         string Name { get; }
         string AliasName { get; }
         esriFieldType Type { get; }
-        int Length { get; }
         bool Editable { get; }
         IDomain Domain { get; }
     }
@@ -137,7 +133,7 @@ namespace ESRI.ArcGIS.Geodatabase
         IField get_Field(int Index);
         int FindField(string Name);
     }
-    public interface IDomain { string Name { get; } }
+    public interface IDomain { }
     public interface ICodedValueDomain : IDomain
     {
         int CodeCount { get; }
@@ -147,18 +143,14 @@ namespace ESRI.ArcGIS.Geodatabase
     public interface IClass
     {
         IFields Fields { get; }
-        int FindField(string Name);
     }
-    public interface ITable : IClass { }
     public interface IObjectClass : IClass
     {
-        int ObjectClassID { get; }
         string AliasName { get; }
     }
     public interface IFeatureClass : IObjectClass
     {
         esriGeometryType ShapeType { get; }
-        esriFeatureType FeatureType { get; }
         int FeatureCount(IQueryFilter QueryFilter);
         IFeatureCursor Search(IQueryFilter filter, bool Recycling);
         IFeature GetFeature(int ID);
@@ -170,7 +162,6 @@ namespace ESRI.ArcGIS.Geodatabase
         IFields Fields { get; }
         object get_Value(int Index);
         void set_Value(int Index, object Value);
-        ITable Table { get; }
         void Store();
         void Delete();
     }
@@ -262,7 +253,6 @@ namespace ESRI.ArcGIS.Geodatabase
         private int m_pos;
         public ListEnum(IEnumerable<object> items) { m_items = items.ToList(); }
         private object Next() { return m_pos < m_items.Count ? m_items[m_pos++] : null; }
-        public void Reset() { m_pos = 0; }
         IDataset IEnumDataset.Next() { return (IDataset)Next(); }
         IVersionInfo IEnumVersionInfo.Next() { return (IVersionInfo)Next(); }
         ILockInfo IEnumLockInfo.Next() { return (ILockInfo)Next(); }
@@ -303,8 +293,8 @@ namespace ESRI.ArcGIS.Geodatabase
         public IEnumDataset get_Datasets(esriDatasetType DatasetType)
         {
             var list = new List<object>();
-            if (DatasetType == esriDatasetType.esriDTAny || DatasetType == esriDatasetType.esriDTFeatureClass) list.AddRange(m_classes);
-            if (DatasetType == esriDatasetType.esriDTAny || DatasetType == esriDatasetType.esriDTRasterDataset) list.AddRange(m_rasters);
+            if (DatasetType == esriDatasetType.esriDTFeatureClass) list.AddRange(m_classes);
+            if (DatasetType == esriDatasetType.esriDTRasterDataset) list.AddRange(m_rasters);
             return new ListEnum(list);
         }
 
@@ -320,10 +310,9 @@ namespace ESRI.ArcGIS.Geodatabase
         {
             var doc = new XmlDocument();
             doc.Load(m_path);
-            int id = 1;
             foreach (XmlElement e in doc.DocumentElement.ChildNodes.OfType<XmlElement>())
             {
-                if (e.Name == "FeatureClass") m_classes.Add(FeatureClass.FromXml(this, e, id++));
+                if (e.Name == "FeatureClass") m_classes.Add(FeatureClass.FromXml(this, e));
                 else if (e.Name == "RasterDataset") m_rasters.Add(RasterDataset.FromXml(this, e));
             }
         }
@@ -563,7 +552,7 @@ namespace ESRI.ArcGIS.Geodatabase
         public int FindField(string Name) { return m_list.FindIndex(f => string.Equals(f.Name, Name, StringComparison.OrdinalIgnoreCase)); }
     }
 
-    public class FeatureClass : IFeatureClass, ITable, IDataset
+    public class FeatureClass : IFeatureClass, IDataset
     {
         private readonly Workspace m_ws;
         private readonly Fields m_fields = new Fields();
@@ -575,7 +564,6 @@ namespace ESRI.ArcGIS.Geodatabase
 
         public string Name { get; private set; }
         public string AliasName { get; private set; }
-        public int ObjectClassID { get; private set; }
         public esriGeometryType ShapeType { get; private set; }
         public esriFeatureType FeatureType { get; private set; }
         public IFields Fields { get { return m_fields; } }
@@ -702,9 +690,9 @@ namespace ESRI.ArcGIS.Geodatabase
         #endregion
 
         #region xml
-        internal static FeatureClass FromXml(Workspace ws, XmlElement e, int id)
+        internal static FeatureClass FromXml(Workspace ws, XmlElement e)
         {
-            var fc = new FeatureClass(ws) { Name = e.GetAttribute("name"), ObjectClassID = id };
+            var fc = new FeatureClass(ws) { Name = e.GetAttribute("name") };
             fc.AliasName = e.HasAttribute("alias") ? e.GetAttribute("alias") : fc.Name;
             fc.ShapeType = (esriGeometryType)Enum.Parse(typeof(esriGeometryType), "esriGeometry" + e.GetAttribute("geometry"), true);
             fc.FeatureType = (esriFeatureType)Enum.Parse(typeof(esriFeatureType), "esriFT" + (e.HasAttribute("featureType") ? e.GetAttribute("featureType") : "Simple"), true);
@@ -838,7 +826,6 @@ namespace ESRI.ArcGIS.Geodatabase
 
         public int OID { get { return (int)m_values[m_class.m_oidIndex]; } }
         public IFields Fields { get { return m_class.Fields; } }
-        public ITable Table { get { return m_class; } }
         public IObjectClass Class { get { return m_class; } }
         public object get_Value(int Index) { return m_values[Index]; }
 

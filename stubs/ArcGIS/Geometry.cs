@@ -11,13 +11,13 @@ namespace ESRI.ArcGIS.Geometry
 {
     public enum esriGeometryType
     {
-        esriGeometryNull = 0, esriGeometryPoint = 1, esriGeometryPolyline = 3, esriGeometryPolygon = 4,
+        esriGeometryPoint = 1, esriGeometryPolyline = 3, esriGeometryPolygon = 4,
         esriGeometryEnvelope = 5, esriGeometryPath = 6
     }
 
     public enum esriGeometryHitPartType
     {
-        esriGeometryPartNone = 0, esriGeometryPartVertex = 1, esriGeometryPartEndpoint = 3, esriGeometryPartBoundary = 4
+        esriGeometryPartVertex = 1, esriGeometryPartEndpoint = 3, esriGeometryPartBoundary = 4
     }
 
     public enum esriSegmentExtension { esriNoExtension = 0 }

@@ -6,15 +6,8 @@ namespace ESRI.ArcGIS.SystemUI
     public interface ICommand
     {
         void OnCreate(object hook);
-        void OnClick();
         string Name { get; }
         string Caption { get; }
-        string Category { get; }
-        string Tooltip { get; }
-        string Message { get; }
-        int Bitmap { get; }
-        bool Enabled { get; }
-        bool Checked { get; }
     }
 
     // button: 1 left, 2 right, 4 middle; shift: 1 Shift, 2 Ctrl, 4 Alt; x, y: pixels in the control
@@ -28,7 +21,6 @@ namespace ESRI.ArcGIS.SystemUI
         void OnKeyDown(int keyCode, int shift);
         void OnKeyUp(int keyCode, int shift);
         bool OnContextMenu(int x, int y);
-        void Refresh(int hdc);
         bool Deactivate();
     }
 }
