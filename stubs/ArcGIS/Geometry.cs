@@ -36,7 +36,6 @@ namespace ESRI.ArcGIS.Geometry
         double X { get; set; }
         double Y { get; set; }
         double Z { get; set; }
-        double M { get; set; }
         void PutCoords(double x, double y);
     }
 
@@ -337,13 +336,12 @@ namespace ESRI.ArcGIS.Geometry
         public double X { get; set; } = double.NaN;
         public double Y { get; set; } = double.NaN;
         public double Z { get; set; } = double.NaN;
-        public double M { get; set; } = double.NaN;
 
         public override esriGeometryType GeometryType { get { return esriGeometryType.esriGeometryPoint; } }
         public override bool IsEmpty { get { return double.IsNaN(X) || double.IsNaN(Y); } }
         public void PutCoords(double x, double y) { X = x; Y = y; }
 
-        internal static PointClass From(IPoint p) { return new PointClass { X = p.X, Y = p.Y, Z = p.Z, M = p.M }; }
+        internal static PointClass From(IPoint p) { return new PointClass { X = p.X, Y = p.Y, Z = p.Z }; }
         internal PointClass Copy() { var c = From(this); c.ZAware = ZAware; return c; }
         public override IClone Clone() { return Copy(); }
         internal override List<PointClass> Vertices() { return IsEmpty ? new List<PointClass>() : new List<PointClass> { this }; }
