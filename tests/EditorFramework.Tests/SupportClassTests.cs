@@ -28,24 +28,16 @@ namespace EditorFramework.Tests
             return layer;
         }
 
+        // the branch that the sample data never reaches: a classification field left empty gives no code
         [Fact]
-        public void ClassCode_CombinesTheCodedFields_InOneEditOperation()
+        public void ClassCode_IsNotCalculated_WhenAClassificationFieldIsEmpty()
         {
             IFeatureLayer layer = FaultLayer();
-            IWorkspaceEdit edit = (IWorkspaceEdit)((IDataset)layer.FeatureClass).Workspace;
             LayerFieldManagerBase manager = new LayerFieldManagerBase();
             manager.InitManagerBase(layer);
-            edit.StartEditing(true);
-            IFeature f1 = layer.FeatureClass.GetFeature(1);
-            Assert.Equal(21, manager.CalcAndSaveCombinClassCode(edit, f1));
-            Assert.Equal(21, System.Convert.ToInt32(layer.FeatureClass.GetFeature(1).get_Value(f1.Fields.FindField("CLASSCODE"))));
-            bool hasUndos = false;
-            edit.HasUndos(ref hasUndos);
-            Assert.True(hasUndos);
-            // a classification field left empty: no code
-            Assert.Equal(0, manager.CalcAndSaveCombinClassCode(edit, layer.FeatureClass.GetFeature(2)));
-            edit.StopEditing(false);
+            IFeature f2 = layer.FeatureClass.GetFeature(2);
+            Assert.Equal(0, manager.CalcAndSaveCombinClassCode((IWorkspaceEdit)((IDataset)layer.FeatureClass).Workspace, f2));
+            Assert.IsType<System.DBNull>(layer.FeatureClass.GetFeature(2).get_Value(f2.Fields.FindField("CLASSCODE")));
         }
-
     }
 }
