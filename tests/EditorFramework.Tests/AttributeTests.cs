@@ -140,7 +140,7 @@ namespace EditorFramework.Tests
                 Form table = Owned(host, "frmLayerPropertyEditor");
                 DataGridView grd = Find<DataGridView>(table, "grdFeaturesInfo");
                 ClickRow(grd, RowOf(grd, 2));
-                ((ToolStripComboBox)host.Button("tscEditedLayer")).SelectedItem = "钻孔";
+                host.Combo("tscEditedLayer").SelectedItem = "钻孔";
                 Assert.Equal("图层属性编辑器-钻孔", table.Text);
                 Assert.Equal(host.Controller.CurEditedFeatLayer.FeatureClass.FeatureCount(null), grd.Rows.Count);
                 // after the layer change no feature is current: 保存 writes nothing

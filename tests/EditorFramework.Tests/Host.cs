@@ -41,10 +41,7 @@ namespace EditorFramework.Tests
         public static IWorkspaceEdit Workspace { get { return (IWorkspaceEdit)SdeGDBManager.Instance.CurSdeWorkspace; } }
 
         // the controller's toolbar item held in the field of that name (two items share the name "tsbAttribute")
-        public ToolStripItem Button(string name)
-        {
-            return (ToolStripItem)typeof(EditorControllerUICtrl).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Controller);
-        }
+        public ToolStripItem Button(string name) { return Edit.Field<ToolStripItem>(Controller, name); }
         public ToolStripComboBox Combo(string name) { return (ToolStripComboBox)Button(name); }
 
         // calls a non-public member, e.g. a control's protected On* raiser
