@@ -432,7 +432,8 @@ namespace ESRI.ArcGIS.Geometry
             }
             distanceAlongCurve = asRatio && cum > 0 ? along / cum : along;
             distanceFromCurve = best;
-            if (outPoint != null) { outPoint.PutCoords(nearest.X, nearest.Y); outPoint.Z = nearest.Z; }
+            if (outPoint == null) throw new ArgumentNullException("outPoint");   // the caller creates the point, as in ArcGIS
+            outPoint.PutCoords(nearest.X, nearest.Y); outPoint.Z = nearest.Z;
         }
         #endregion
 

@@ -337,6 +337,10 @@ namespace EditorFramework.Tests
 
                 Edit.Click(host, 101, 1);
                 Assert.True(Edit.Vertices(panel).Items[1].Selected);
+
+                Edit.Vertices(panel).Items[1].Selected = false;     // right-click with no row selected
+                Host.Call(Edit.Vertices(panel).ContextMenuStrip, "OnOpening", new System.ComponentModel.CancelEventArgs());
+                Assert.False(Edit.Menu(panel, "mnuBreakPolyline").Enabled);
             }
         }
 

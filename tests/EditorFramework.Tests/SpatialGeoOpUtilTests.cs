@@ -70,7 +70,11 @@ namespace EditorFramework.Tests
             Assert.True(CommonUtil.IsFeatLayerCompatible(EnumAllowEditFeatLayerType.DimesionFeatLayer, esriFeatureType.esriFTDimension, esriGeometryType.esriGeometryPolygon));
             Assert.False(CommonUtil.IsFeatLayerCompatible(EnumAllowEditFeatLayerType.SimplePointFeatLayer, esriFeatureType.esriFTDimension, esriGeometryType.esriGeometryPoint));
             Assert.Equal("支持线图层", CommonUtil.GetFeatLayerTypeDescription(EnumAllowEditFeatLayerType.SimplePolylineFeatLayer));
-            Assert.Equal("不支持任何图层", CommonUtil.GetFeatLayerTypeDescription(EnumAllowEditFeatLayerType.ToolAutoSelectLayer));
+            Assert.Equal("支持点，线，面图层，但不支持尺寸标注图层", CommonUtil.GetFeatLayerTypeDescription(EnumAllowEditFeatLayerType.ToolAutoSelectLayer));
+            // the kinds are flags: the wider kinds hold the narrower ones, polygon is not polyline
+            Assert.True(EnumAllowEditFeatLayerType.AllFeatLayer.HasFlag(EnumAllowEditFeatLayerType.SimplePolygonFeatLayer | EnumAllowEditFeatLayerType.SimplePolylineAndPolygonFeatLayer));
+            Assert.True(EnumAllowEditFeatLayerType.AllSimpleFeatLayer.HasFlag(EnumAllowEditFeatLayerType.SimplePointFeatLayer | EnumAllowEditFeatLayerType.SimplePolylineFeatLayer));
+            Assert.False(EnumAllowEditFeatLayerType.SimplePolygonFeatLayer.HasFlag(EnumAllowEditFeatLayerType.SimplePolylineFeatLayer));
         }
 
         [Fact]

@@ -1378,7 +1378,7 @@ namespace IXVOTEC.MSRP.EditorFramework
         {
             get
             {
-                if (this.lvwVertexInfo.Items.Count == 0)
+                if (this.lvwVertexInfo.SelectedItems.Count == 0)
                     return -1;
                 else
                     return Convert.ToInt32(this.lvwVertexInfo.SelectedItems[0].Name);
@@ -1782,7 +1782,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                 lviNew.Text = NewVertexIndex.ToString();
                 lviNew.SubItems.Add(pNewPoint.X.ToString("0.00000"));
                 lviNew.SubItems.Add(pNewPoint.Y.ToString("0.00000"));
-                lviNew.SubItems.Add(pNewPoint.Z.ToString("0.00000"));
+                lviNew.SubItems.Add(double.IsNaN(pNewPoint.Z) ? "0.00000" : pNewPoint.Z.ToString("0.00000"));
                 double dblTemp_Azimuth = 0;
                 double dblTemp_Edgelength = 0;
                 if (NewVertexIndex > 0)
@@ -1799,6 +1799,14 @@ namespace IXVOTEC.MSRP.EditorFramework
                 }
                 lviNew.SubItems.Add(dblTemp_Azimuth.ToString("0.00000"));
                 lviNew.SubItems.Add(dblTemp_Edgelength.ToString("0.00000"));
+                if (NewVertexIndex + 1 < lvwVertexInfo.Items.Count)     //后一节点的方位角和边长改为相对新节点
+                {
+                    ListViewItem lviNext = lvwVertexInfo.Items[NewVertexIndex + 1];
+                    IPoint pNextPoint = new PointClass();
+                    pNextPoint.PutCoords(Convert.ToDouble(lviNext.SubItems[1].Text), Convert.ToDouble(lviNext.SubItems[2].Text));
+                    lviNext.SubItems[4].Text = SpatialGeoOpUtil.GetAzimuth(pNewPoint, pNextPoint).ToString("0.00000");
+                    lviNext.SubItems[5].Text = SpatialGeoOpUtil.GetDistance(pNewPoint, pNextPoint).ToString("0.00000");
+                }
                 lviNew.Selected = true;
             }
             catch (Exception ex)
@@ -1850,7 +1858,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                             mnuInsertVertex.Enabled = true;
                     }
 					mnuAddVertex.Enabled = true;
-                    if (!(lvwVertexInfo.Items.Count > 2))
+                    if (!(lvwVertexInfo.Items.Count > 2) || lvwVertexInfo.SelectedItems.Count == 0)
                         mnuBreakPolyline.Enabled = false;
                     else
                     {
@@ -2059,7 +2067,7 @@ namespace IXVOTEC.MSRP.EditorFramework
         private void lvwVertexInfo_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (lvwVertexInfo.SelectedItems.Count == 0) return;
-            if (m_BaseVertexIndex >= 0 && m_BaseVertexIndex < lvwVertexInfo.Items.Count)
+            if (lvwVertexInfo.SelectedItems[0].Index >= 0 && lvwVertexInfo.SelectedItems[0].Index < lvwVertexInfo.Items.Count)
             {
                 m_BaseVertexIndex = lvwVertexInfo.SelectedItems[0].Index;
                 if (!m_IsEditEntitySelectNode)
@@ -2319,6 +2327,12 @@ namespace IXVOTEC.MSRP.EditorFramework
                     System.ComponentModel.CancelEventArgs cae = new System.ComponentModel.CancelEventArgs();
                     cae.Cancel = false;
                     SameAspect_Validating(txtF1L, cae);
+                    if (cae.Cancel)
+                    {
+                        string strMsg = "原方向延伸输入错误,请重新输入";
+                        MessageBox.Show(strMsg, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
+                    }
                     double l = Convert.ToDouble(this.txtF1L.Text);
                     m_CurEditorBus.RaiseExtendSameAspectFinished(this, l);
                 }
@@ -2803,7 +2817,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             m_IsAutoSizeVertexColumn = true;
             if (!tsb.Checked)
             {
-                tsb.Tag = col.Width;
+                if (col.Width > 0) tsb.Tag = col.Width;     //列宽已被拖为0时保留原宽度
                 col.Width = 0;
             }
             else

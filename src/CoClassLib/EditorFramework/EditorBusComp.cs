@@ -96,7 +96,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                     {
                         m_EditorHelpUIList.Remove(CurEditorHelpUIComp);
                         CurEditorHelpUIComp.CurEditorBus = null;
-                        if (m_EditorHelpUIList.Count > 0)
+                        if (m_EditorHelpUIList.Count > 0 && CurEditorHelpUIComp.IsActived)
                         {
                             m_EditorHelpUIList[0].IsActived = true;
                         }
@@ -112,7 +112,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                     {
                         m_GeoPropEditUIList.Remove(CurGeoPropEditUIComp);
                         CurGeoPropEditUIComp.CurEditorBus = null;
-                        if (m_GeoPropEditUIList.Count > 0)
+                        if (m_GeoPropEditUIList.Count > 0 && CurGeoPropEditUIComp.IsActived)
                             m_GeoPropEditUIList[0].IsActived = true;
                         if (OnComponentUnAttached != null)
                             OnComponentUnAttached(senderComp);
@@ -126,7 +126,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                     {
                         m_ManagePropEditUIList.Remove(CurManagePropEditUIComp);
                         CurManagePropEditUIComp.CurEditorBus = null;
-                        if (m_ManagePropEditUIList.Count > 0)
+                        if (m_ManagePropEditUIList.Count > 0 && CurManagePropEditUIComp.IsActived)
                             m_ManagePropEditUIList[0].IsActived = true;
                         if (OnComponentUnAttached != null)
                             OnComponentUnAttached(senderComp);
@@ -139,7 +139,8 @@ namespace IXVOTEC.MSRP.EditorFramework
                     if (m_LayerAttributeEditorList.Contains(CurLayerAttributeEditor))
                     {
                         m_LayerAttributeEditorList.Remove(CurLayerAttributeEditor);
-                        if (m_LayerAttributeEditorList.Count > 0)
+                        CurLayerAttributeEditor.CurEditorBus = null;
+                        if (m_LayerAttributeEditorList.Count > 0 && CurLayerAttributeEditor.IsActived)
                             m_LayerAttributeEditorList[0].IsActived = true;
                         if (OnComponentUnAttached != null)
                             OnComponentUnAttached(senderComp);
@@ -277,8 +278,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     EditorControllerUIUpdatedEvent(e);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
 
@@ -295,8 +297,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     EditedFeatLayerChangedEvent(pNewFeatLayer);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
         public void RaiseEditedCmdFeatureLayerChanged(IEditorComponent CurEditorComponent, ESRI.ArcGIS.Carto.IFeatureLayer pNewFeatLayer)
@@ -316,8 +319,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     EditedFeatLayerChangedEvent(pNewFeatLayer);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
         public void RaiseEditedFeatureChanged(IEditorComponent CurEditorComponent, ESRI.ArcGIS.Geodatabase.IFeature pNewFeat, ESRI.ArcGIS.Geodatabase.IFeature pOldFeat,EnumFeatureSelectedState eEnumFeatureSelectedState)
@@ -339,8 +343,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     EditedFeatureChangedEvent(CurEditorComponent, pNewFeat, pOldFeat,eEnumFeatureSelectedState);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
         public void RaiseEditedFeatureDeleted(IEditorComponent CurEditorComponent, ESRI.ArcGIS.Geodatabase.IFeature pDeletedFeat)
@@ -359,8 +364,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     EditedFeatureDeletedEvent(pDeletedFeat);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
 
@@ -377,8 +383,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     FeatureCreatedEvent(pAddFeature);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
 
@@ -395,8 +402,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     AfterDoControlOperationEvent(CurControlOp);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
         public void RaiseEditEntityCommandChanged(IEditorComponent CurEditorComponent, EditorCmdToolBase NewEditorCmdTool)
@@ -412,8 +420,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     EditedFeatureChangedEvent(NewEditorCmdTool);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
         public void RaiseAddVertexNode(IEditorComponent CurEditorComponent, ESRI.ArcGIS.Geometry.IPoint pNewPoint, int NewVertexIndex)   
@@ -430,8 +439,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     AddVertexNodeEvent(pNewPoint, NewVertexIndex);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
         public void RaiseInsertVertexNode(IEditorComponent CurEditorComponent, ESRI.ArcGIS.Geometry.IPoint pNewPoint, int NewVertexIndex)    
@@ -447,8 +457,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     InsertVertexNodeEvent(pNewPoint, NewVertexIndex);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
         public void RaiseDeleteVertexNode(IEditorComponent CurEditorComponent, ESRI.ArcGIS.Geometry.IPoint pOldPoint, int OldVertexIndex)    
@@ -464,8 +475,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     DeleteVertexNodeEvent(pOldPoint, OldVertexIndex);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
         public void RaiseModifyVertexNode(IEditorComponent CurEditorComponent, ESRI.ArcGIS.Geometry.IPoint pNewPoint, int VertexIndex)  
@@ -481,8 +493,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     ModifyVertexNodeEvent(pNewPoint, VertexIndex);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
         public void RaiseBreakPolyline(IEditorComponent CurEditorComponent, ESRI.ArcGIS.Geometry.IPoint pBreakPoint, int BreakVertexIndex)  
@@ -498,8 +511,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     BreakPolylineEvent(pBreakPoint, BreakVertexIndex);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
         public void RaiseSelectVertexNode(IEditorComponent CurEditorComponent, int SelectVertexIndex)
@@ -515,8 +529,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     SelectVertexNodeEvent(SelectVertexIndex);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
         public void RaiseModifyGeometry(IEditorComponent CurEditorComponent, ESRI.ArcGIS.Geodatabase.IFeature pCurFeat, ESRI.ArcGIS.Geometry.IGeometry pNewGeo)
@@ -533,8 +548,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     ModifyGeometryEvent(pCurFeat, pNewGeo);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
         
@@ -552,8 +568,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     ManagePropUpdatedEvent(pFeature);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
 
@@ -570,8 +587,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     ExtendXYZEvent(dblX, dblY, dblZ);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
 
@@ -588,8 +606,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     Extend(ExtendLength);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
 
@@ -606,8 +625,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     Extend(ExtendLength, GradeValue);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
 
@@ -624,8 +644,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     Extend(ExtendLength, AzimuthValue);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
 
@@ -642,8 +663,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     Extend(ExtendLength, WarpValue);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
 
@@ -660,8 +682,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     Extend(ExtendLength, AzimuthValue, GradeValue);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
 
@@ -678,8 +701,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     Extend(DestZ, GradeValue, AzimuthValue);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
         #endregion

@@ -42,7 +42,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                 double dRealDistaneOnCurve = 0;
                 double dDistanceFromCurve = 0;
                 bool bRightSideOn = true;
-                pCurve.QueryPointAndDistance(esriSegmentExtension.esriNoExtension, pPoint, false, null, ref dDistanceFromCurve, ref dRealDistaneOnCurve, ref bRightSideOn);
+                pCurve.QueryPointAndDistance(esriSegmentExtension.esriNoExtension, pPoint, false, new PointClass(), ref dDistanceFromCurve, ref dRealDistaneOnCurve, ref bRightSideOn);
                 return dRealDistaneOnCurve;
             }
             catch

@@ -71,6 +71,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     return "支持点图层";
                 case EnumAllowEditFeatLayerType.SimplePolygonFeatLayer :
                     return "支持面图层，但不支持尺寸标注图层";
+                case EnumAllowEditFeatLayerType.AllSimpleFeatLayer :
+                case EnumAllowEditFeatLayerType.ToolAutoSelectLayer :
+                    return "支持点，线，面图层，但不支持尺寸标注图层";
                 case EnumAllowEditFeatLayerType.SimplePolylineAndPolygonFeatLayer :
                     return "支持线，面图层，但不支持尺寸标注图层";
                 case EnumAllowEditFeatLayerType.SimplePolylineFeatLayer :  

@@ -126,8 +126,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     return res_data == 0;
                 }
             }
-            catch (Exception )
+            catch (Exception ex)
             {
+                MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
                 return false;
             }
         }
@@ -357,8 +358,10 @@ namespace IXVOTEC.MSRP.EditorFramework
                     {
                         ESRI.ArcGIS.Display.ISimpleFillSymbol pTempFillSymbol = new ESRI.ArcGIS.Display.SimpleFillSymbolClass();
                         pTempFillSymbol.Color = pColor;
-                        pTempFillSymbol.Outline.Width = SymbolSize;
-                        pTempFillSymbol.Outline.Color = pColor;
+                        ESRI.ArcGIS.Display.ILineSymbol pOutline = pTempFillSymbol.Outline;    //取得的是边线的副本，改后再赋回
+                        pOutline.Width = SymbolSize;
+                        pOutline.Color = pColor;
+                        pTempFillSymbol.Outline = pOutline;
                         pTempFillSymbol.Style = (ESRI.ArcGIS.Display.esriSimpleFillStyle)SymbolStyle;
                         pSymbol = pTempFillSymbol as ESRI.ArcGIS.Display.ISymbol;
                     }

@@ -26,11 +26,11 @@ namespace IXVOTEC.MSRP.EditorFramework
         NoneFeatLayer = 0x00000000,                         //无编辑图层
         SimplePointFeatLayer = 0x00000002,                  //简单点图层
         SimplePolylineFeatLayer = 0x00000004,               //简单线图层
-        SimplePolygonFeatLayer = 0x00000005,                //简单面图层
+        SimplePolygonFeatLayer = 0x00000020,                //简单面图层
         SimplePolylineAndPolygonFeatLayer = 0x00000008,     //简单线或面图层
         DimesionFeatLayer = 0x00000011,                     //量测图层
-        AllSimpleFeatLayer = 0x00000009,                    //所有简单的图层类型(不包含标注图层)
-        AllFeatLayer = 0x00000016,                          //所有类型的图层类型(包含标注图层)
+        AllSimpleFeatLayer = 0x0000002E,                    //所有简单的图层类型(不包含标注图层)
+        AllFeatLayer = 0x0000003F,                          //所有类型的图层类型(包含标注图层)
         ToolAutoSelectLayer = 0x00000019,                   //编辑工具可自动切换的图层类型
     }
     #endregion
