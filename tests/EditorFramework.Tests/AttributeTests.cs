@@ -49,6 +49,17 @@ namespace EditorFramework.Tests
         private static string Kind(short code) { return code == 1 ? "正断层" : "逆断层"; }
 
         private static Form Owned(Host host, string name) { return host.Form.OwnedForms.Single(f => f.Name == name && !f.IsDisposed); }
+
+        // a goaf layer whose coded field is stored as a 32-bit integer
+        private static IFeatureLayer GoafLayer()
+        {
+            IFeatureLayer layer = new FeatureLayerClass();
+            layer.FeatureClass = TestGdb.Open(@"<Geodatabase><FeatureClass name='GOAF_A' alias='采空区' geometry='Polygon' featureType='Simple'>
+    <Field name='OBJECTID' type='OID'/><Field name='SHAPE' type='Geometry'/>
+    <Field name='STATE' alias='状态' type='Integer'><Code value='1' name='已封闭'/><Code value='2' name='未封闭'/></Field>
+    <Row OBJECTID='1' SHAPE='0 0 0, 0 10 0, 10 10 0, 0 0 0' STATE='2'/></FeatureClass></Geodatabase>").OpenFeatureClass("GOAF_A");
+            return layer;
+        }
         #endregion
 
         [Fact]
@@ -97,6 +108,12 @@ namespace EditorFramework.Tests
                 Assert.Equal(kind, Stored(layer, 1, "FAULTKIND"));
                 Assert.Equal(name, Stored(layer, 1, "NAME"));
                 Assert.Equal(classCode, Stored(layer, 1, "CLASSCODE"));
+
+                // a coded field stored as a 32-bit integer is shown by name as well
+                IFeatureLayer goaf = GoafLayer();
+                panel.LayerManagePropManager.InitManagePropGrid(goaf);
+                panel.LayerManagePropManager.LoadManageFieldValue(goaf.FeatureClass.GetFeature(1));
+                Assert.Equal("未封闭", Shown(grid, "状态"));
             }
         }
 
@@ -249,6 +266,10 @@ namespace EditorFramework.Tests
                 var rows = grd.Rows.Cast<DataGridViewRow>();
                 Assert.Equal(rows.Count(r => (string)r.Cells["断层类型"].Value == "正断层"), rows.Count(r => r.Visible));
                 Assert.All(rows.Where(r => r.Visible), r => Assert.Equal("正断层", r.Cells["断层类型"].Value));
+
+                // the table of a layer whose coded field is stored as a 32-bit integer shows the names
+                frmLayerPropertyEditor.EditLayerProperty(host.Map.ActiveView, GoafLayer(), host.Bus, host.Form);
+                Assert.Equal("未封闭", Find<DataGridView>(Owned(host, "frmLayerPropertyEditor"), "grdFeaturesInfo").Rows[0].Cells["状态"].Value);
             }
         }
 

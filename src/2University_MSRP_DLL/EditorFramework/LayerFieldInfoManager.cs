@@ -72,7 +72,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                     if (pObj != null && string.IsNullOrEmpty(pObj.ToString()) == false)
                     {
                         //对code字段，直接赋值code字段所对应的名称；否则直接赋值
-                        if (pObj.GetType() == typeof(System.Int16) || pObj.GetType() == typeof(System.Int16))
+                        if (pObj.GetType() == typeof(System.Int16) || pObj.GetType() == typeof(System.Int32))
                         {
                             if (aCurFieldInfo.IsCboInput)
                             {
@@ -134,7 +134,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                             //从当前编辑中的要素获取相应属性字段的值  
                             object pObj = pCurFeat.get_Value(aFieldInfo.FieldIndex);
                             //对code字段，直接赋值code字段所对应的名称；否则直接赋值
-                            if (pObj.GetType() == typeof(System.Int16) || pObj.GetType() == typeof(System.Int16))
+                            if (pObj.GetType() == typeof(System.Int16) || pObj.GetType() == typeof(System.Int32))
                             {
                                 if (aFieldInfo.IsCboInput)
                                 {
@@ -196,7 +196,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                         //从当前编辑中的要素获取相应属性字段的值 
                         object pObj = pCurEditFeature.get_Value(aFieldInfo.FieldIndex);
                         //对code字段，直接赋值code字段所对应的名称；否则直接赋值
-                        if (pObj.GetType() == typeof(System.Int16) || pObj.GetType() == typeof(System.Int16))
+                        if (pObj.GetType() == typeof(System.Int16) || pObj.GetType() == typeof(System.Int32))
                         {
                             if (aFieldInfo.IsCboInput)
                             {
@@ -253,7 +253,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                         //从当前编辑中的要素获取相应属性字段的值  
                         object pObj = pCurEditFeature.get_Value(aFieldInfo.FieldIndex);
                         //对code字段，直接赋值code字段所对应的名称；否则直接赋值
-                        if (pObj.GetType() == typeof(System.Int16) || pObj.GetType() == typeof(System.Int16))
+                        if (pObj.GetType() == typeof(System.Int16) || pObj.GetType() == typeof(System.Int32))
                         {
                             if (aFieldInfo.IsCboInput)
                             {
