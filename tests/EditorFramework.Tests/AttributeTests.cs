@@ -84,6 +84,11 @@ namespace EditorFramework.Tests
                 Assert.Equal(name, Shown(grid, "名称"));
                 Assert.Equal(Kind(kind), Shown(grid, "断层类型"));
 
+                // OK with a value longer than the field allows: the failure is told, nothing is reported as updated
+                Type(grid, "名称", new string('长', 21));
+                Assert.Contains(Modal.Close(() => Find<Button>(panel, "btnOK").PerformClick()), s => s.Contains("保存属性失败"));
+                Assert.Null(updated);
+
                 // OK: the coded name is stored as its code, the emptied THROW stays as it was, the class code follows
                 short newKind = (short)(3 - kind);
                 Type(grid, "断层类型", Kind(newKind));
@@ -197,6 +202,11 @@ namespace EditorFramework.Tests
                 ClickRow(grd, RowOf(grd, 2));
                 Assert.Equal(1, host.Map.Map.SelectionCount);
                 Assert.Equal(Stored(layer, 2, "NAME"), Shown(grid, "名称"));
+
+                // a value longer than the field allows: the failure is told, nothing is reported as updated
+                Type(grid, "名称", new string('长', 21));
+                Assert.Contains(Modal.Close(() => tools.Items["tlbSave"].PerformClick()), s => s.Contains("保存属性失败"));
+                Assert.Null(updated);
 
                 Type(grid, "名称", "E2");
                 tools.Items["tlbSave"].PerformClick();

@@ -297,7 +297,11 @@ namespace IXVOTEC.MSRP.EditorFramework
         private void btnSave_Click(object sender, EventArgs e)
         {
             if (m_CurEditorBus == null || m_CurEditorBus.CurEditorControllerUI == null) return;
-            this.LayerManagePropManager.UpdateManageFieldValue(m_CurEditorBus.CurEditorControllerUI.CurWorkspaceEdit);
+            if (!this.LayerManagePropManager.UpdateManageFieldValue(m_CurEditorBus.CurEditorControllerUI.CurWorkspaceEdit))
+            {
+                MessageBox.Show("保存属性失败!", "系统提示", MessageBoxButtons.OK);
+                return;
+            }
             m_CurEditorBus.RaiseManagePropUpdated(this, m_pCurEditedFeature);
             this.btnOK.Enabled = false;
             this.btnCancel.Enabled = false;

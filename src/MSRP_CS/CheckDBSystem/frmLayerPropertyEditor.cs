@@ -221,7 +221,11 @@ namespace IXVOTEC.MSRP.EditorFramework
                     return;
                 }
                 //更新属性
-                m_CurManagePropManager.UpdateManageFieldValue(m_CurEditorBus.CurEditorControllerUI.CurWorkspaceEdit);
+                if (!m_CurManagePropManager.UpdateManageFieldValue(m_CurEditorBus.CurEditorControllerUI.CurWorkspaceEdit))
+                {
+                    MessageBox.Show("保存属性失败!", "系统提示", MessageBoxButtons.OK);
+                    return;
+                }
                 m_CurManagePropManager.UpdateFeatureValueToDataTable(grdFeaturesInfo.Rows[m_SelectRowIdx].DataBoundItem as DataRowView, m_pCurEditedFeature);
                 grdFeaturesInfo.DataSource = grdFeaturesInfo.DataSource;
                 //刷下属性
@@ -230,8 +234,9 @@ namespace IXVOTEC.MSRP.EditorFramework
 
                 m_CurEditorBus.RaiseManagePropUpdated(this, m_pCurEditedFeature);
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
         //定位图元操作
