@@ -41,13 +41,16 @@ namespace EditorFramework.Tests
                 Assert.Equal("M3", host.Controller.CurEditedCoalSeamCode);
                 Assert.Empty(ops);
 
+                frmSelectCoalSeam chosen = null;
                 Modal.Answer(() => host.Button("tsbOpen").PerformClick(), f =>
                 {
+                    chosen = (frmSelectCoalSeam)f;
                     ListView list = f.Controls.OfType<ListView>().Single();
                     list.Items[1].Selected = true;                       // 9号煤层
                     Host.Call(list, "OnClick", EventArgs.Empty);
                     f.Controls.OfType<Button>().First(b => b.Enabled && b.Text.Contains("打开")).PerformClick();
                 });
+                Assert.Equal("9号煤层|M9|M9", chosen.CoalSeamChsName + "|" + chosen.CoalSeamEnName + "|" + chosen.CoalSeamCode);
                 Assert.Equal("M9", host.Controller.CurEditedCoalSeamCode);
                 Assert.Equal("M9", host.Map.Map.Description);
                 Assert.Equal(2, host.Map.Map.LayerCount);

@@ -55,7 +55,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                 {
                     string sCode = CoalSeamInfo.AllCoalSeamInfo[i].CoalSeamCode;
                     string sCoalName = CoalSeamInfo.AllCoalSeamInfo[i].CoalSeamName;
-                    string sLayerName = CoalSeamInfo.AllCoalSeamInfo[i].CoalSeamName;
+                    string sLayerName = CoalSeamInfo.AllCoalSeamInfo[i].CoalSeamCode;
 
                     ListViewItem aItem = new ListViewItem(sCoalName,0);
 
