@@ -106,6 +106,10 @@ namespace EditorFramework.Tests
                 Assert.Equal("NAME LIKE '%DF%' OR CLASSCODE LIKE '%22%'", C<RichTextBox>(f, "RTxtSql").Text);
                 Assert.Equal(new[] { "F2", "DF3" }, Search(f));
                 clear.PerformClick();
+                // IS chosen with a later field selected keeps that field and offers NULL / NOT NULL
+                C<ComboBox>(f, "CmbFieldsName").SelectedItem = "落差";
+                C<ComboBox>(f, "CmbCompare").SelectedItem = "IS";
+                Assert.Equal(new[] { "落差", "NULL", "NOT NULL" }, new[] { C<ComboBox>(f, "CmbFieldsName").Text }.Concat(Items(C<ComboBox>(f, "CmbValue"))));
                 Add(f, "AND", "IS", "落差", "NULL");
                 Assert.Equal("THROW IS NULL", C<RichTextBox>(f, "RTxtSql").Text);
                 Assert.Equal(new[] { "DF3" }, Search(f));

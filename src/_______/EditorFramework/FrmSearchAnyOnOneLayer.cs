@@ -579,7 +579,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                     this.CmbValue.Items.Clear();
                     this.CmbValue.Items.Add("NULL");
                     this.CmbValue.Items.Add("NOT NULL");
-                    if (this.CmbFieldsName.Items.Count > 0)
+                    if (this.CmbFieldsName.SelectedIndex < 0 && this.CmbFieldsName.Items.Count > 0)
                     {
                         this.CmbFieldsName.SelectedIndex = 0;
                     }
