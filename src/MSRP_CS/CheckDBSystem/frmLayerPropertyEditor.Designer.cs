@@ -64,7 +64,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             this.tlbDel.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tlbDel.Name = "tlbDel";
             this.tlbDel.Size = new System.Drawing.Size(65, 22);
-            this.tlbDel.Text = "删除(&S)";
+            this.tlbDel.Text = "删除(&D)";
             this.tlbDel.Click += new System.EventHandler(this.tlbDelete_Click);
             // 
             // tlbSave

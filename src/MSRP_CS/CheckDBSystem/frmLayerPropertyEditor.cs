@@ -20,12 +20,13 @@ namespace IXVOTEC.MSRP.EditorFramework
             try
             {
                 m_pFeatureLayer = pFeatureLayer;
-                this.Text = "图层属性编辑器-" + pFeatureLayer.FeatureClass.AliasName;
                 m_pActiveView = pActiveView;
                 m_pMap = pActiveView.FocusMap;
+                this.Text = "图层属性编辑器-" + pFeatureLayer.FeatureClass.AliasName;
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
         IFeatureLayer m_pFeatureLayer;
@@ -70,8 +71,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                 //加载当前选中图元到datagreed
                 LoadFeaturesInfoToGrid();
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
         
@@ -201,8 +203,8 @@ namespace IXVOTEC.MSRP.EditorFramework
        //清除属性区域的数据
        private void ClearManagePropInfo()
        {
-            IDataset pDataSet = m_CurEditorBus.CurEditorControllerUI.CurEditedFeatLayer.FeatureClass as IDataset;
-            string sName = pDataSet.BrowseName;
+            IDataset pDataSet = m_CurEditorBus.CurEditorControllerUI.CurEditedFeatLayer?.FeatureClass as IDataset;
+            string sName = pDataSet?.BrowseName;
             if (m_CurEditorBus != null && m_CurEditorBus.CurEditorControllerUI != null)
             m_CurManagePropManager.InitManagePropGrid(m_CurEditorBus.CurEditorControllerUI.CurEditedFeatLayer);
             progrdFeatureInfo.Enabled = false; 
@@ -319,8 +321,10 @@ namespace IXVOTEC.MSRP.EditorFramework
                 //发送对象已经删除的消息
                 m_CurEditorBus.RaiseEditedFeatureDeleted(this, pDeletedFeat);
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                m_CurEditorBus.CurEditorControllerUI.CurWorkspaceEdit.AbortEditOperation();
+                MessageBox.Show(ex.Message);
             }
         }
         //退出编辑管理信息窗口
@@ -359,8 +363,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     m_CurManagePropManager.CalcAndSaveCombinClassCode(m_CurEditorBus.CurEditorControllerUI.CurWorkspaceEdit, pFeature);
                 LoadFeaturesInfoToGrid();
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
         //高级查询急点击事件
@@ -473,7 +478,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             {
                 m_pCurEditedFeature = null;
                 DataTable dt = grdFeaturesInfo.DataSource as DataTable;
-                dt.Rows.Clear();
+                dt?.Rows.Clear();
                 grdFeaturesInfo.DataSource = null;
 
                
@@ -500,8 +505,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                 if (grdFeaturesInfo.Rows.Count > 0)
                     tlbDel.Enabled = true;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
 
