@@ -223,6 +223,9 @@ namespace IXVOTEC.MSRP.EditorFramework
         private void CurEditorBus_OnEditedFeatureDeleted(IFeature pDeletedFeat)
         {
             this.LayerManagePropManager.InitManagePropGrid(m_CurEditorBus.CurCmdEditedFeatureLayer);
+            m_pCurEditedFeature = null;
+            this.btnOK.Enabled = false;
+            this.btnCancel.Enabled = false;
         }
         /// <summary>
         /// 管点属性更新事件
@@ -271,8 +274,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     this.ManagePropGrid.Enabled = false;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
 
         }
@@ -327,11 +331,11 @@ namespace IXVOTEC.MSRP.EditorFramework
         private void ClearManagePropInfo()
         {
             this.ManagePropGrid.Categories.Clear();
+            ((System.Windows.Forms.Control)this.ManagePropGrid).Enabled = false;
+            m_pCurEditedFeature = null;
             if (m_CurEditorBus.CurCmdEditedFeatureLayer == null) return;
 
             this.LayerManagePropManager.InitManagePropGrid(m_CurEditorBus.CurCmdEditedFeatureLayer);
-
-            ((System.Windows.Forms.Control)this.ManagePropGrid).Enabled = false;
         }
         #endregion
 
