@@ -228,8 +228,9 @@ namespace IXVOTEC.MSRP.EditorFramework
 
                 return true;
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
                 return false;
             }
         }
@@ -284,8 +285,9 @@ namespace IXVOTEC.MSRP.EditorFramework
 
                 return true;
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
                 return false;
             }
         }
