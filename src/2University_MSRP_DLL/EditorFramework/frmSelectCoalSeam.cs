@@ -67,8 +67,10 @@ namespace IXVOTEC.MSRP.EditorFramework
 
                 this.btnOpen.Enabled = false;
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
         }
 
         /// <summary>
