@@ -101,6 +101,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             //加装入字段名
             frmFilename1.LoadFieldNamesToLst(strFullFileds, strFieldDisFields, FullFieldsCount);
             frmFilename1.ShowDialog();
+            frmFilename1.Dispose();
 
             return frmFilename1.m_strFieldDisFields;
 
