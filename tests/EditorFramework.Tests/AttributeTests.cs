@@ -49,6 +49,17 @@ namespace EditorFramework.Tests
         private static string Kind(short code) { return code == 1 ? "正断层" : "逆断层"; }
 
         private static Form Owned(Host host, string name) { return host.Form.OwnedForms.Single(f => f.Name == name && !f.IsDisposed); }
+
+        // a goaf layer whose coded field is stored as a 32-bit integer
+        private static IFeatureLayer GoafLayer()
+        {
+            IFeatureLayer layer = new FeatureLayerClass();
+            layer.FeatureClass = TestGdb.Open(@"<Geodatabase><FeatureClass name='GOAF_A' alias='采空区' geometry='Polygon' featureType='Simple'>
+    <Field name='OBJECTID' type='OID'/><Field name='SHAPE' type='Geometry'/>
+    <Field name='STATE' alias='状态' type='Integer'><Code value='1' name='已封闭'/><Code value='2' name='未封闭'/></Field>
+    <Row OBJECTID='1' SHAPE='0 0 0, 0 10 0, 10 10 0, 0 0 0' STATE='2'/></FeatureClass></Geodatabase>").OpenFeatureClass("GOAF_A");
+            return layer;
+        }
         #endregion
 
         [Fact]
@@ -72,6 +83,11 @@ namespace EditorFramework.Tests
                 Assert.True(grid.FindItem("OID").ReadOnly);
                 Assert.Equal(name, Shown(grid, "名称"));
                 Assert.Equal(Kind(kind), Shown(grid, "断层类型"));
+
+                // OK with a value longer than the field allows: the failure is told, nothing is reported as updated
+                Type(grid, "名称", new string('长', 21));
+                Assert.Contains(Modal.Close(() => Find<Button>(panel, "btnOK").PerformClick()), s => s.Contains("保存属性失败"));
+                Assert.Null(updated);
 
                 // OK: the coded name is stored as its code, the emptied THROW stays as it was, the class code follows
                 short newKind = (short)(3 - kind);
@@ -97,6 +113,12 @@ namespace EditorFramework.Tests
                 Assert.Equal(kind, Stored(layer, 1, "FAULTKIND"));
                 Assert.Equal(name, Stored(layer, 1, "NAME"));
                 Assert.Equal(classCode, Stored(layer, 1, "CLASSCODE"));
+
+                // a coded field stored as a 32-bit integer is shown by name as well
+                IFeatureLayer goaf = GoafLayer();
+                panel.LayerManagePropManager.InitManagePropGrid(goaf);
+                panel.LayerManagePropManager.LoadManageFieldValue(goaf.FeatureClass.GetFeature(1));
+                Assert.Equal("未封闭", Shown(grid, "状态"));
             }
         }
 
@@ -181,6 +203,11 @@ namespace EditorFramework.Tests
                 Assert.Equal(1, host.Map.Map.SelectionCount);
                 Assert.Equal(Stored(layer, 2, "NAME"), Shown(grid, "名称"));
 
+                // a value longer than the field allows: the failure is told, nothing is reported as updated
+                Type(grid, "名称", new string('长', 21));
+                Assert.Contains(Modal.Close(() => tools.Items["tlbSave"].PerformClick()), s => s.Contains("保存属性失败"));
+                Assert.Null(updated);
+
                 Type(grid, "名称", "E2");
                 tools.Items["tlbSave"].PerformClick();
                 Assert.Equal("E2", Stored(layer, 2, "NAME"));
@@ -249,6 +276,10 @@ namespace EditorFramework.Tests
                 var rows = grd.Rows.Cast<DataGridViewRow>();
                 Assert.Equal(rows.Count(r => (string)r.Cells["断层类型"].Value == "正断层"), rows.Count(r => r.Visible));
                 Assert.All(rows.Where(r => r.Visible), r => Assert.Equal("正断层", r.Cells["断层类型"].Value));
+
+                // the table of a layer whose coded field is stored as a 32-bit integer shows the names
+                frmLayerPropertyEditor.EditLayerProperty(host.Map.ActiveView, GoafLayer(), host.Bus, host.Form);
+                Assert.Equal("未封闭", Find<DataGridView>(Owned(host, "frmLayerPropertyEditor"), "grdFeaturesInfo").Rows[0].Cells["状态"].Value);
             }
         }
 

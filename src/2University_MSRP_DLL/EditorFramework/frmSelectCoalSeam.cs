@@ -55,7 +55,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                 {
                     string sCode = CoalSeamInfo.AllCoalSeamInfo[i].CoalSeamCode;
                     string sCoalName = CoalSeamInfo.AllCoalSeamInfo[i].CoalSeamName;
-                    string sLayerName = CoalSeamInfo.AllCoalSeamInfo[i].CoalSeamName;
+                    string sLayerName = CoalSeamInfo.AllCoalSeamInfo[i].CoalSeamCode;
 
                     ListViewItem aItem = new ListViewItem(sCoalName,0);
 
@@ -67,8 +67,10 @@ namespace IXVOTEC.MSRP.EditorFramework
 
                 this.btnOpen.Enabled = false;
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
         }
 
         /// <summary>
