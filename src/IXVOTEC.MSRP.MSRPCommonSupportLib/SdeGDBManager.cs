@@ -53,14 +53,14 @@ namespace IXVOTEC.MSRP.MSRPCommonSupportLib
         }
 
         /// <summary>
-        /// 按连接信息打开SDE工作空间;DATABASE 相对于程序目录
+        /// 按连接信息打开SDE工作空间;DATABASE 为服务器上的数据库名
         /// </summary>
         private static IWorkspace OpenSdeWorkspace(DBConnectionInfo ConnInfo)
         {
             IPropertySet pPropSet = new PropertySetClass();
             pPropSet.SetProperty("SERVER", ConnInfo.Server);
             pPropSet.SetProperty("INSTANCE", ConnInfo.Instance);
-            pPropSet.SetProperty("DATABASE", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConnInfo.Database));
+            pPropSet.SetProperty("DATABASE", ConnInfo.Database);
             pPropSet.SetProperty("USER", ConnInfo.User);
             pPropSet.SetProperty("PASSWORD", ConnInfo.Password);
             pPropSet.SetProperty("VERSION", ConnInfo.Version);

@@ -193,7 +193,8 @@ namespace ESRI.ArcGIS.Geodatabase
         public string SubFields { get { return m_subFields; } set { m_subFields = string.IsNullOrEmpty(value) ? "*" : value; } }
     }
 
-    /// <summary>Opens geodatabase files; one workspace per full path, shared by all callers.</summary>
+    /// <summary>Opens geodatabase files; one workspace per full path, shared by all callers. A connection's
+    /// DATABASE names a database on the server, here this machine: a geodatabase file under the program folder.</summary>
     public class WorkspaceFactoryClass : IWorkspaceFactory, IWorkspaceFactoryStatus
     {
         private static readonly Dictionary<string, Workspace> s_open = new Dictionary<string, Workspace>();
@@ -203,8 +204,10 @@ namespace ESRI.ArcGIS.Geodatabase
             object db = ConnectionProperties == null ? null : ConnectionProperties.GetProperty("DATABASE");
             if (db == null || db.ToString().Trim() == "")
                 throw new ArgumentException("The connection properties name no DATABASE (geodatabase file).");
+            if (Path.IsPathRooted(db.ToString()))
+                throw new ArgumentException("The server has no database named " + db + ".");
             object user = ConnectionProperties.GetProperty("USER");
-            return OpenPath(db.ToString(), user == null ? null : user.ToString());
+            return OpenPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, db.ToString()), user == null ? null : user.ToString());
         }
 
         public IWorkspace OpenFromFile(string fileName, int hWnd) { return OpenPath(fileName, null); }

@@ -1,6 +1,9 @@
+using System;
+using System.IO;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geodatabase;
 using IXVOTEC.MSRP.EditorFramework;
+using IXVOTEC.MSRP.MSRPCommonSupportLib;
 using Xunit;
 
 namespace EditorFramework.Tests
@@ -26,6 +29,15 @@ namespace EditorFramework.Tests
             IFeatureLayer layer = new FeatureLayerClass();
             layer.FeatureClass = TestGdb.Open(FaultXml).OpenFeatureClass("FAULT_L");
             return layer;
+        }
+
+        // the settings name the spatial database on the server (this machine), opened on first use
+        [Fact]
+        public void SdeWorkspace_OpensTheDatabaseThatTheSettingsName()
+        {
+            SdeGDBManager.Instance.CurSdeWorkspace = null;
+            Assert.Equal(Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "msrp.gdb.xml")),
+                         SdeGDBManager.Instance.CurSdeWorkspace.PathName);
         }
 
         // the branch that the sample data never reaches: a classification field left empty gives no code
