@@ -367,6 +367,8 @@ namespace EditorFramework.Tests
                 Edit.Click(host, 30, 1, MouseButtons.Right);
                 ContextMenuStrip near = Edit.Field<ContextMenuStrip>(tool, "m_RightButton");
                 Assert.True(near.Visible);
+                Assert.Equal(new[] { "退出当前工具", "", "缩放到全图", "固定放大", "固定缩小", "插入节点", "删除节点" },
+                             near.Items.Cast<ToolStripItem>().Where(i => i.Owner == near).Select(i => i.Text));
                 near.Items["mnuAddNode"].PerformClick();
                 Edit.AssertVertices(Edit.Stored(f), Edit.Vertices(host.Form.geoPropEditUICtrl1), 0, 0, 30, 0, 100, 0);
                 Edit.Click(host, 30, 1, MouseButtons.Right);

@@ -95,10 +95,10 @@ namespace IXVOTEC.MSRP.EditorFramework
                 mnuReleaseCurrentTool.Click += new EventHandler(muReleaseCurrentTool_Click);
                 m_RightButton.Items.Add(mnuReleaseCurrentTool);
 
-                m_pNotNearFeatureRBtn.Items.Add(mnuReleaseCurrentTool);
+                m_pNotNearFeatureRBtn.Items.Add(new ToolStripButton(mnuReleaseCurrentTool.Text, null, muReleaseCurrentTool_Click, mnuReleaseCurrentTool.Name));
                 ToolStripItem mnuSeparator0 = new ToolStripSeparator();
                 m_RightButton.Items.Add(mnuSeparator0);
-                m_pNotNearFeatureRBtn.Items.Add(mnuSeparator0);
+                m_pNotNearFeatureRBtn.Items.Add(new ToolStripSeparator());
 
                 ToolStripItem mnuFullExtent;
                 mnuFullExtent = new ToolStripButton("缩放到全图");
@@ -106,19 +106,19 @@ namespace IXVOTEC.MSRP.EditorFramework
                 mnuFullExtent.Click += new EventHandler(muFullExtent_Click);
                 m_RightButton.Items.Add(mnuFullExtent);
 
-                m_pNotNearFeatureRBtn.Items.Add(mnuFullExtent);
+                m_pNotNearFeatureRBtn.Items.Add(new ToolStripButton(mnuFullExtent.Text, null, muFullExtent_Click, mnuFullExtent.Name));
 
                 ToolStripItem mnuFixZoomIn = new ToolStripButton("固定放大");
-                mnuFullExtent.Name = "muFixZoomIn";
+                mnuFixZoomIn.Name = "muFixZoomIn";
                 mnuFixZoomIn.Click += new EventHandler(muFixZoomIn_Click);
                 m_RightButton.Items.Add(mnuFixZoomIn);
-                m_pNotNearFeatureRBtn.Items.Add(mnuFixZoomIn);
+                m_pNotNearFeatureRBtn.Items.Add(new ToolStripButton(mnuFixZoomIn.Text, null, muFixZoomIn_Click, mnuFixZoomIn.Name));
 
                 ToolStripItem mnuFixZoomOut = new ToolStripButton("固定缩小");
-                mnuFullExtent.Name = "muFixZoomOut";
+                mnuFixZoomOut.Name = "muFixZoomOut";
                 mnuFixZoomOut.Click += new EventHandler(muFixZoomOut_Click);
                 m_RightButton.Items.Add(mnuFixZoomOut);
-                m_pNotNearFeatureRBtn.Items.Add(mnuFixZoomOut);
+                m_pNotNearFeatureRBtn.Items.Add(new ToolStripButton(mnuFixZoomOut.Text, null, muFixZoomOut_Click, mnuFixZoomOut.Name));
 
                 mnuAddNode = new ToolStripButton("插入节点");
                 mnuAddNode.Name = "mnuAddNode";
