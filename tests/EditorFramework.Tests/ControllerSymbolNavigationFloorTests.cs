@@ -111,6 +111,15 @@ namespace EditorFramework.Tests
                 Assert.Equal(main.XMin + p1.X - p0.X, moved.XMin, 3);
                 Assert.Equal(main.YMax + p1.Y - p0.Y, moved.YMax, 3);
                 Assert.Equal(main.Width, moved.Width, 3);
+                // an element whose geometry is an envelope is hovered over and dragged back as well
+                IElement box = new RectangleElementClass();
+                box.Geometry = moved;
+                tool.Element = box;
+                tool.OnMouseMove(0, 0, x1, y1);
+                tool.OnMouseDown(1, 0, x1, y1);
+                tool.OnMouseMove(1, 0, x0, y0);
+                tool.OnMouseUp(1, 0, x0, y0);
+                Assert.Equal(main.XMin, host.Map.Extent.XMin, 3);
 
                 // closing the window hides it and resets the button; the button opens and closes it again
                 nav.Close();

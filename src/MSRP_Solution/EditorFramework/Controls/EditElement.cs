@@ -125,7 +125,13 @@ namespace IXVOTEC.MSRP.EditorFramework
                         m_pDisplayFeedback = new MovePolygonFeedbackClass();
                         m_pDisplayFeedback.Display = m_pScreenDisplay;
                         IMovePolygonFeedback pMoveEnvlFB = (IMovePolygonFeedback)m_pDisplayFeedback;
-                        pMoveEnvlFB.Start((IPolygon)(pEditGeo as IPolygon), pPoint);
+                        IPolygon pMovePolygon = pEditGeo as IPolygon;
+                        if (pMovePolygon == null)       //矩形范围转为多边形
+                        {
+                            pMovePolygon = new PolygonClass();
+                            ((ISegmentCollection)pMovePolygon).SetRectangle(pEditGeo.Envelope);
+                        }
+                        pMoveEnvlFB.Start(pMovePolygon, pPoint);
                     }
                 }
             }
@@ -164,7 +170,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                     //设定选点租的范围
                     IHitTest pHitTest = (IHitTest)pEvl;
                     //设定删格到地图单位的转换比率
-                    IPointCollection pPntColl = (IPointCollection)pEditGeo;
+                    IPointCollection pPntColl = pEditGeo as IPointCollection;
                     double dTol = m_pActiveView.Extent.Width / 200;
                     IPoint pPoint = new PointClass();
                     double dblDistance = -1;
