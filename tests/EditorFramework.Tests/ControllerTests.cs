@@ -197,6 +197,12 @@ namespace EditorFramework.Tests
                     Assert.Equal("M3", host.Controller.CurEditedCoalSeamCode);
                     Assert.Equal(new[] { "FAULT_L", "BOREHOLE_P", "GOAF_A", "GGM_M3_SYM_AN" },
                                  Enumerable.Range(0, host.Map.Map.LayerCount).Select(i => host.Map.Map.get_Layer(i).Name));
+                    // opening another map file first saves the map being edited
+                    File.Copy(copy, copy + "2.mxd");
+                    host.Map.Rotation = 30;
+                    Assert.True(host.Controller.OpenCoalSeamMapLayers("", copy + "2.mxd"));
+                    File.Delete(copy + "2.mxd");
+                    Assert.Contains("rotation=\"30\"", File.ReadAllText(copy));
                 }
             }
             finally { File.Delete(copy); }

@@ -1406,21 +1406,23 @@ namespace IXVOTEC.MSRP.EditorFramework
             string tmpConfigure = strCoalSeamCode;    
             try
             {
+                if (string.IsNullOrEmpty(m_CurEditedCoalSeamCode))
+                    m_CoalSeamLayerStatus = EnumMapLayerStatus.FirstLoadCoalSeamLayer;
+                else
+                    m_CoalSeamLayerStatus = EnumMapLayerStatus.SwithLoadCoalSeamLayer;
                 #region 准备打开的地图文档
                 if (strFileName != "")
                 {
                     if (m_pMapDocument == null)
                         m_pMapDocument = new MapDocumentClass();
+                    //替换共用的地图文档之前先保存当前的mxd
+                    SaveMXDFileFromMapControl();
                     m_pMapDocument.Open(strFileName, "");
 
                     strCoalSeamCode = m_pMapDocument.get_Map(0).Description;
                     m_CurEditedCoalSeamCode = strCoalSeamCode;
                 }
                 #endregion
-                if (string.IsNullOrEmpty(m_CurEditedCoalSeamCode))
-                    m_CoalSeamLayerStatus = EnumMapLayerStatus.FirstLoadCoalSeamLayer;
-                else
-                    m_CoalSeamLayerStatus = EnumMapLayerStatus.SwithLoadCoalSeamLayer;
                 //如果新打开的煤层和当前编辑的煤层代码相同,不进行任何处理
                 if (strCoalSeamCode == m_CurEditedCoalSeamCode && strFileName == "" && m_nPreMXDType == 0)
                     return true;
