@@ -45,6 +45,12 @@ namespace EditorFramework.Tests
                 using (Host host = Host.Start("M3"))
                 {
                     List<IPoint> before = SymbolVertices();
+                    // the save fails: no angle is stored and no success is shown
+                    string tmp = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "msrp.gdb.xml.tmp");
+                    Directory.CreateDirectory(tmp);
+                    try { Assert.DoesNotContain(RotateSymbols(host, 30), s => s.Contains("处理成功")); }
+                    finally { Directory.Delete(tmp); }
+                    Assert.Equal(new[] { "M9,5" }, File.ReadAllLines(file));
                     Assert.Contains(RotateSymbols(host, 30), s => s.Contains("处理成功"));
                     Assert.Equal(new[] { "M9,5", "M3,30" }, File.ReadAllLines(file));
                     bool hasEdits = true;

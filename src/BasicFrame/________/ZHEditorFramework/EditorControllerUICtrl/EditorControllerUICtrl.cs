@@ -510,7 +510,11 @@ namespace IXVOTEC.MSRP.EditorFramework
                     pFeature = pCur.NextFeature();
                 }
                 pWorkspaceEdit.StopEditOperation();
-                tsbSave_Click(null, new System.EventArgs());
+                if (SaveMapSelftEditAndGetOtherEdit(true) == false)
+                {
+                    frmPro.Close();
+                    return;
+                }
 
                 SetGGMSSymbolAngel(m_CurEditorBus.CurEditMapCtrl.Rotation);
                 frmPro.Close();
