@@ -184,7 +184,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             //tsbRefreshPointSymbol 瓦斯地质符号旋转
             //
             tsbRefreshPointSymbol = new System.Windows.Forms.ToolStripButton("旋转瓦斯地质符号");
-            tsbRefreshPointSymbol.Name = "tsbAttribute";
+            tsbRefreshPointSymbol.Name = "tsbRefreshPointSymbol";
             tsbRefreshPointSymbol.Image = FrameworkRes.符号旋转;
             tsbRefreshPointSymbol.ImageTransparentColor = Color.White;
             tsbRefreshPointSymbol.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
@@ -313,6 +313,8 @@ namespace IXVOTEC.MSRP.EditorFramework
             #region 捕获异常
             catch (Exception ex)
             {
+                Exception ex2 = ex;
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
             }
             #endregion
         }
@@ -344,6 +346,8 @@ namespace IXVOTEC.MSRP.EditorFramework
             #region 捕获异常
             catch (Exception ex)
             {
+                Exception ex2 = ex;
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
             }
             #endregion
         }
@@ -687,7 +691,9 @@ namespace IXVOTEC.MSRP.EditorFramework
             #region 捕获异常
             catch (Exception ex)
             {
-
+                Exception ex2 = ex;
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                tsbMapNavigation.Image = tsbMapNavigation.Checked ? FrameworkRes.NaviOpen : FrameworkRes.NaviClose;
             }
             #endregion
         }
