@@ -28,6 +28,9 @@ namespace IXVOTEC.MSRP.EditorFramework
         {
             try
             {
+                //换到另一个地图控件时，先停止原地图控件上的追踪
+                if (m_ParentMapCtrl != null && m_ParentMapCtrl != ParentMapCtrl)
+                    StopCursorInput();
                 m_ParentMapCtrl = ParentMapCtrl;
                 if (Parent == null ||
                     (Parent != null && Parent != m_ParentMapCtrl))
@@ -116,7 +119,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                 int tmpY = e.y + this.Height / 3;
                 if (tmpX + this.Width > this.m_ParentMapCtrl.Width)
                     tmpX = this.m_ParentMapCtrl.Width - this.Width;
-                if (tmpY > this.m_ParentMapCtrl.Height)
+                if (tmpY + this.Height > this.m_ParentMapCtrl.Height)
                     tmpY = this.m_ParentMapCtrl.Height - this.Height;
                 this.Location = new Point(tmpX, tmpY);
             }
