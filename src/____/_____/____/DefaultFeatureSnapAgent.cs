@@ -51,7 +51,7 @@ namespace IXVOTEC.MSRP.EditorFramework
         public ESRI.ArcGIS.Geodatabase.IFeatureClass FeatureClass
         {
             get { return m_featureClass; }
-            set { m_featureClass = value; }
+            set { m_featureClass = value; m_bCacheHasCreated = false; }
         }
        
         public EnumHitPartType HitPartType
@@ -325,6 +325,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             {
                 ESRI.ArcGIS.esriSystem.IName name = (ESRI.ArcGIS.esriSystem.IName)vs.Read();
                 this.m_featureClass = (ESRI.ArcGIS.Geodatabase.IFeatureClass)name.Open();
+                this.m_bCacheHasCreated = false;
             }
         }
 
