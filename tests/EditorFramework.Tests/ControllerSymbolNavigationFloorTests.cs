@@ -45,6 +45,12 @@ namespace EditorFramework.Tests
                 using (Host host = Host.Start("M3"))
                 {
                     List<IPoint> before = SymbolVertices();
+                    // the save fails: no angle is stored and no success is shown
+                    string tmp = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "msrp.gdb.xml.tmp");
+                    Directory.CreateDirectory(tmp);
+                    try { Assert.DoesNotContain(RotateSymbols(host, 30), s => s.Contains("处理成功")); }
+                    finally { Directory.Delete(tmp); }
+                    Assert.Equal(new[] { "M9,5" }, File.ReadAllLines(file));
                     Assert.Contains(RotateSymbols(host, 30), s => s.Contains("处理成功"));
                     Assert.Equal(new[] { "M9,5", "M3,30" }, File.ReadAllLines(file));
                     bool hasEdits = true;
@@ -111,6 +117,15 @@ namespace EditorFramework.Tests
                 Assert.Equal(main.XMin + p1.X - p0.X, moved.XMin, 3);
                 Assert.Equal(main.YMax + p1.Y - p0.Y, moved.YMax, 3);
                 Assert.Equal(main.Width, moved.Width, 3);
+                // an element whose geometry is an envelope is hovered over and dragged back as well
+                IElement box = new RectangleElementClass();
+                box.Geometry = moved;
+                tool.Element = box;
+                tool.OnMouseMove(0, 0, x1, y1);
+                tool.OnMouseDown(1, 0, x1, y1);
+                tool.OnMouseMove(1, 0, x0, y0);
+                tool.OnMouseUp(1, 0, x0, y0);
+                Assert.Equal(main.XMin, host.Map.Extent.XMin, 3);
 
                 // closing the window hides it and resets the button; the button opens and closes it again
                 nav.Close();

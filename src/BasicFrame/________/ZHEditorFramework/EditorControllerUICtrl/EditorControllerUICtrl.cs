@@ -184,7 +184,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             //tsbRefreshPointSymbol 瓦斯地质符号旋转
             //
             tsbRefreshPointSymbol = new System.Windows.Forms.ToolStripButton("旋转瓦斯地质符号");
-            tsbRefreshPointSymbol.Name = "tsbAttribute";
+            tsbRefreshPointSymbol.Name = "tsbRefreshPointSymbol";
             tsbRefreshPointSymbol.Image = FrameworkRes.符号旋转;
             tsbRefreshPointSymbol.ImageTransparentColor = Color.White;
             tsbRefreshPointSymbol.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
@@ -313,6 +313,8 @@ namespace IXVOTEC.MSRP.EditorFramework
             #region 捕获异常
             catch (Exception ex)
             {
+                Exception ex2 = ex;
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
             }
             #endregion
         }
@@ -344,6 +346,8 @@ namespace IXVOTEC.MSRP.EditorFramework
             #region 捕获异常
             catch (Exception ex)
             {
+                Exception ex2 = ex;
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
             }
             #endregion
         }
@@ -510,7 +514,11 @@ namespace IXVOTEC.MSRP.EditorFramework
                     pFeature = pCur.NextFeature();
                 }
                 pWorkspaceEdit.StopEditOperation();
-                tsbSave_Click(null, new System.EventArgs());
+                if (SaveMapSelftEditAndGetOtherEdit(true) == false)
+                {
+                    frmPro.Close();
+                    return;
+                }
 
                 SetGGMSSymbolAngel(m_CurEditorBus.CurEditMapCtrl.Rotation);
                 frmPro.Close();
@@ -683,7 +691,9 @@ namespace IXVOTEC.MSRP.EditorFramework
             #region 捕获异常
             catch (Exception ex)
             {
-
+                Exception ex2 = ex;
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                tsbMapNavigation.Image = tsbMapNavigation.Checked ? FrameworkRes.NaviOpen : FrameworkRes.NaviClose;
             }
             #endregion
         }
@@ -1406,21 +1416,23 @@ namespace IXVOTEC.MSRP.EditorFramework
             string tmpConfigure = strCoalSeamCode;    
             try
             {
+                if (string.IsNullOrEmpty(m_CurEditedCoalSeamCode))
+                    m_CoalSeamLayerStatus = EnumMapLayerStatus.FirstLoadCoalSeamLayer;
+                else
+                    m_CoalSeamLayerStatus = EnumMapLayerStatus.SwithLoadCoalSeamLayer;
                 #region 准备打开的地图文档
                 if (strFileName != "")
                 {
                     if (m_pMapDocument == null)
                         m_pMapDocument = new MapDocumentClass();
+                    //替换共用的地图文档之前先保存当前的mxd
+                    SaveMXDFileFromMapControl();
                     m_pMapDocument.Open(strFileName, "");
 
                     strCoalSeamCode = m_pMapDocument.get_Map(0).Description;
                     m_CurEditedCoalSeamCode = strCoalSeamCode;
                 }
                 #endregion
-                if (string.IsNullOrEmpty(m_CurEditedCoalSeamCode))
-                    m_CoalSeamLayerStatus = EnumMapLayerStatus.FirstLoadCoalSeamLayer;
-                else
-                    m_CoalSeamLayerStatus = EnumMapLayerStatus.SwithLoadCoalSeamLayer;
                 //如果新打开的煤层和当前编辑的煤层代码相同,不进行任何处理
                 if (strCoalSeamCode == m_CurEditedCoalSeamCode && strFileName == "" && m_nPreMXDType == 0)
                     return true;
