@@ -40,7 +40,7 @@ namespace EditorFramework.Tests
         public ESRI.ArcGIS.Controls.AxMapControl Map { get { return Form.axMapControl1; } }
         public static IWorkspaceEdit Workspace { get { return (IWorkspaceEdit)SdeGDBManager.Instance.CurSdeWorkspace; } }
 
-        // the controller's toolbar item held in the field of that name
+        // the controller's toolbar item held in the field of that name (two items share the name "tsbAttribute")
         public ToolStripItem Button(string name) { return Edit.Field<ToolStripItem>(Controller, name); }
         public ToolStripComboBox Combo(string name) { return (ToolStripComboBox)Button(name); }
 

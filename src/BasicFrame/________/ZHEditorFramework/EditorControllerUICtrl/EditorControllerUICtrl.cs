@@ -184,7 +184,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             //tsbRefreshPointSymbol 瓦斯地质符号旋转
             //
             tsbRefreshPointSymbol = new System.Windows.Forms.ToolStripButton("旋转瓦斯地质符号");
-            tsbRefreshPointSymbol.Name = "tsbRefreshPointSymbol";
+            tsbRefreshPointSymbol.Name = "tsbAttribute";
             tsbRefreshPointSymbol.Image = FrameworkRes.符号旋转;
             tsbRefreshPointSymbol.ImageTransparentColor = Color.White;
             tsbRefreshPointSymbol.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
