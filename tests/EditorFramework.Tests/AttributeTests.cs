@@ -11,7 +11,7 @@ using Xunit;
 
 namespace EditorFramework.Tests
 {
-    // E1, B11: the management-attribute panel and its floating window; B9, E2: the layer attribute table.
+    // The management-attribute panel and its floating window; the layer attribute table.
     public class AttributeTests
     {
         #region helpers
@@ -63,7 +63,7 @@ namespace EditorFramework.Tests
         #endregion
 
         [Fact]
-        public void E1_Panel_ShowsSelectedFeature_OkStoresInEditOperations_CancelReloads_UndoRestores()
+        public void Panel_ShowsSelectedFeature_OkStoresInEditOperations_CancelReloads_UndoRestores()
         {
             using (Host host = Host.Start("M3"))
             {
@@ -123,7 +123,7 @@ namespace EditorFramework.Tests
         }
 
         [Fact]
-        public void B11_ManagePropWindow_EditsTheSelectedFeature_AndHandsBackOnClosing()
+        public void ManagePropWindow_EditsTheSelectedFeature_AndHandsBackOnClosing()
         {
             using (Host host = Host.Start("M3"))
             {
@@ -152,7 +152,7 @@ namespace EditorFramework.Tests
         }
 
         [Fact]
-        public void B9_AttributeButton_OpensTheTableOfTheActiveLayer_Once_FollowsALayerChange()
+        public void AttributeButton_OpensTheTableOfTheActiveLayer_Once_FollowsALayerChange()
         {
             using (Host host = Host.Start("M3"))
             {
@@ -183,7 +183,7 @@ namespace EditorFramework.Tests
         }
 
         [Fact]
-        public void E2_Table_RowClickSelectsAndLoads_Save_ZoomTo_Delete()
+        public void Table_RowClickSelectsAndLoads_Save_ZoomTo_Delete()
         {
             using (Host host = Host.Start("M3"))
             {
@@ -232,7 +232,7 @@ namespace EditorFramework.Tests
         }
 
         [Fact]
-        public void E2_Table_Export_PrintPreview_ColumnChooser_RowFilter()
+        public void Table_Export_PrintPreview_ColumnChooser_RowFilter()
         {
             using (Host host = Host.Start("M3"))
             {
@@ -284,7 +284,7 @@ namespace EditorFramework.Tests
         }
 
         [Fact]
-        public void E2_Table_FollowsTheBus_Created_UpdatedAndDeletedElsewhere_LayerChanged()
+        public void Table_FollowsTheBus_Created_UpdatedAndDeletedElsewhere_LayerChanged()
         {
             using (Host host = Host.Start("M3"))
             {
@@ -317,7 +317,7 @@ namespace EditorFramework.Tests
                 Assert.Equal(-1, RowOf(grd, created.OID));
 
                 // with DF3 selected by the tool, a row picked in the table becomes the tool's feature:
-                // the panel's edit lands on it (C2)
+                // the panel's edit lands on it
                 host.Map.Extent = layer.FeatureClass.GetFeature(3).Shape.Envelope;
                 Edit.Click(host, 150, 475);
                 Assert.Equal(3, host.Bus.CurCmdEditedFeature.OID);
@@ -334,7 +334,7 @@ namespace EditorFramework.Tests
         }
 
         [Fact]
-        public void E2_Table_UpdateClassCode_StoresTheCombinedCodes_AdvancedQueryOpensOnItsLayer()
+        public void Table_UpdateClassCode_StoresTheCombinedCodes_AdvancedQueryOpensOnItsLayer()
         {
             using (Host host = Host.Start("M3"))
             {

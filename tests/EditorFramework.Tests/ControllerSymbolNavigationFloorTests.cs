@@ -13,7 +13,7 @@ using Xunit;
 
 namespace EditorFramework.Tests
 {
-    // B8 gas-geology symbol rotation, B10 navigation map, B13 coal-seam floor elevation.
+    // Gas-geology symbol rotation, the navigation map, the coal-seam floor elevation.
     public class ControllerSymbolNavigationFloorTests
     {
         private static List<IPoint> SymbolVertices()

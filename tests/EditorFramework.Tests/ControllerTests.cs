@@ -12,7 +12,7 @@ using Xunit;
 
 namespace EditorFramework.Tests
 {
-    // B1-B7, B12, closing, D2 (the strip), D3: the controller toolbar as the start joins it.
+    // The controller toolbar as the start joins it, closing, and the help/snapping strip.
     public class ControllerTests
     {
         private static string DataFile(string name) { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name); }

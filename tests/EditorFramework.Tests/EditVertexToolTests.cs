@@ -142,9 +142,9 @@ namespace EditorFramework.Tests
 
     public class EditVertexToolTests
     {
-        // C1: a click selects the nearest feature of the tool's layer; the panel lists its vertices.
+        // A click selects the nearest feature of the tool's layer; the panel lists its vertices.
         [Fact]
-        public void C1_ClickSelectsTheNearestFeature_PanelListsItsVertices()
+        public void ClickSelectsTheNearestFeature_PanelListsItsVertices()
         {
             using (Host host = Host.Start())
             {
@@ -165,9 +165,9 @@ namespace EditorFramework.Tests
             }
         }
 
-        // C2 and undo: a row's typed X/Y/Z, Enter on Z, moves the vertex in one edit operation.
+        // A row's typed X/Y/Z, Enter on Z, moves the vertex in one edit operation.
         [Fact]
-        public void C2_ModifyAVertexRow_ChangesTheShape_UndoRestoresIt()
+        public void ModifyAVertexRow_ChangesTheShape_UndoRestoresIt()
         {
             using (Host host = Host.Start())
             {
@@ -189,9 +189,9 @@ namespace EditorFramework.Tests
             }
         }
 
-        // C3: add (XYZ), insert (midpoint prefilled), delete (a middle and the last vertex), break.
+        // Add (XYZ), insert (midpoint prefilled), delete (a middle and the last vertex), break.
         [Fact]
-        public void C3_AddInsertDeleteVertices_BreakMakesTwoFeatures()
+        public void AddInsertDeleteVertices_BreakMakesTwoFeatures()
         {
             using (Host host = Host.Start())
             {
@@ -234,9 +234,9 @@ namespace EditorFramework.Tests
             }
         }
 
-        // C4: each of the six extensions appends the computed vertex, with its Z.
+        // Each of the six extensions appends the computed vertex, with its Z.
         [Fact]
-        public void C4_SixExtensions_AppendTheComputedVertex()
+        public void SixExtensions_AppendTheComputedVertex()
         {
             using (Host host = Host.Start())
             {
@@ -269,9 +269,9 @@ namespace EditorFramework.Tests
             }
         }
 
-        // C5: X without 8 integer digits, Y without 7, non-numbers: refused, nothing changes.
+        // X without 8 integer digits, Y without 7, non-numbers: refused, nothing changes.
         [Fact]
-        public void C5_WrongInput_IsRefused_NothingChanges()
+        public void WrongInput_IsRefused_NothingChanges()
         {
             using (Host host = Host.Start())
             {
@@ -294,9 +294,9 @@ namespace EditorFramework.Tests
             }
         }
 
-        // C6: zoom to the feature, print-preview the vertex list, hide and show a column.
+        // Zoom to the feature, print-preview the vertex list, hide and show a column.
         [Fact]
-        public void C6_ZoomToFeature_PreviewList_HideAndShowColumns()
+        public void ZoomToFeature_PreviewList_HideAndShowColumns()
         {
             using (Host host = Host.Start())
             {
@@ -321,9 +321,9 @@ namespace EditorFramework.Tests
             }
         }
 
-        // C7: a row selected in the panel reaches the tool; a click near a vertex selects its row.
+        // A row selected in the panel reaches the tool; a click near a vertex selects its row.
         [Fact]
-        public void C7_RowSelectionTellsTheTool_ToolsVertexSelectionMovesTheRow()
+        public void RowSelectionTellsTheTool_ToolsVertexSelectionMovesTheRow()
         {
             using (Host host = Host.Start())
             {
@@ -344,9 +344,9 @@ namespace EditorFramework.Tests
             }
         }
 
-        // D1: the right-click menus (away from / near the feature) and leaving the tool.
+        // The right-click menus (away from / near the feature) and leaving the tool.
         [Fact]
-        public void D1_RightClickMenus_LeavingTheToolUnhooksIt()
+        public void RightClickMenus_LeavingTheToolUnhooksIt()
         {
             using (Host host = Host.Start())
             {
@@ -393,10 +393,10 @@ namespace EditorFramework.Tests
             }
         }
 
-        // B2, C1: the current tool follows the active layer; D1: its edits close a polygon and turn it
+        // The current tool follows the active layer; its edits close a polygon and turn it
         // clockwise, keeping the typed Z.
         [Fact]
-        public void D1_ToolFollowsTheActiveLayer_EditedPolygon_IsClosedOrientedWithZ()
+        public void ToolFollowsTheActiveLayer_EditedPolygon_IsClosedOrientedWithZ()
         {
             using (Host host = Host.Start())
             {
@@ -416,9 +416,9 @@ namespace EditorFramework.Tests
             }
         }
 
-        // D2, the tool's part: with snapping on a click near a vertex lands on it; off, where clicked.
+        // Snapping, the tool's part: with snapping on a click near a vertex lands on it; off, where clicked.
         [Fact]
-        public void D2_ClickSnapsToANearVertex_OnlyWhenSnappingIsOn()
+        public void ClickSnapsToANearVertex_OnlyWhenSnappingIsOn()
         {
             using (Host host = Host.Start())
             {
@@ -434,10 +434,10 @@ namespace EditorFramework.Tests
             }
         }
 
-        // D4: the coordinate panel follows the cursor while the tool is current; typed X, Y + Enter
+        // The coordinate panel follows the cursor while the tool is current; typed X, Y + Enter
         // adds that point as a vertex of the selected feature.
         [Fact]
-        public void D4_CursorInput_FollowsTheCursor_TypedPointIsAdded()
+        public void CursorInput_FollowsTheCursor_TypedPointIsAdded()
         {
             using (Host host = Host.Start())
             {
@@ -457,9 +457,9 @@ namespace EditorFramework.Tests
             }
         }
 
-        // B11: the floating geometry window lists the selected feature and edits it through the tool.
+        // The floating geometry window lists the selected feature and edits it through the tool.
         [Fact]
-        public void B11_FloatingGeometryWindow_EditsTheSelectedFeature()
+        public void FloatingGeometryWindow_EditsTheSelectedFeature()
         {
             using (Host host = Host.Start())
             {

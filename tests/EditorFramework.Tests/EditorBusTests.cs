@@ -10,7 +10,7 @@ using Xunit;
 
 namespace EditorFramework.Tests
 {
-    // G1: EditorBusComp.
+    // EditorBusComp.
     public class EditorBusTests
     {
         // A bus listener: one handler for each delegate shape; counts what it hears.

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace EditorFramework.Tests
 {
-    // F1: the query window on the active layer (FAULT_L of seam M3), opened by the start's '查询' button.
+    // The query window on the active layer (FAULT_L of seam M3), opened by the start's '查询' button.
     public class SearchTests
     {
         private static T C<T>(Form f, string name) where T : Control { return (T)f.Controls.Find(name, true)[0]; }

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace EditorFramework.Tests
 {
-    // D2, the agent part: DefaultFeatureSnapAgent in a DefaultSnapAgentEnvironment.
+    // Snapping, the agent part: DefaultFeatureSnapAgent in a DefaultSnapAgentEnvironment.
     public class SnapAgentTests
     {
         private static DefaultSnapAgentEnvironment Env(EnumHitPartType hitType, out DefaultFeatureSnapAgent agent)

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace EditorFramework.Tests
 {
-    // G2: SpatialGeoOpUtil and CommonUtil.
+    // SpatialGeoOpUtil and CommonUtil.
     public class SpatialGeoOpUtilTests
     {
         internal static IPoint Pt(double x, double y, double z = 0)

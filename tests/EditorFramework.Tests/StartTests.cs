@@ -4,7 +4,7 @@ using Xunit;
 
 namespace EditorFramework.Tests
 {
-    // A1: the editor window opens with every part joined through one EditorBusComp.
+    // The editor window opens with every part joined through one EditorBusComp.
     public class StartTests
     {
         [Fact]

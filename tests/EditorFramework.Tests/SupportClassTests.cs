@@ -8,7 +8,7 @@ using Xunit;
 
 namespace EditorFramework.Tests
 {
-    // The rules of the project's own supporting classes that the jobs rest on.
+    // The rules of the project's own supporting classes that the editor rests on.
     public class SupportClassTests
     {
         private const string FaultXml =
