@@ -1935,8 +1935,8 @@ namespace IXVOTEC.MSRP.EditorFramework
             IPointCollection pPointColl = m_pCurEditedFeature.Shape as IPointCollection;
             try
             {
-                IPoint pRefPoint = (IPoint)pPointColl.get_Point(this.m_BaseVertexIndex - 1);
-                IPoint pRefNext = (IPoint)pPointColl.get_Point(this.m_BaseVertexIndex);
+                IPoint pRefPoint = pPointColl.get_Point(this.m_BaseVertexIndex - 1);
+                IPoint pRefNext = pPointColl.get_Point(this.m_BaseVertexIndex);
 
                 double x = (pRefPoint.X + pRefNext.X) / 2;
                 double y = (pRefPoint.Y + pRefNext.Y) / 2;
