@@ -120,12 +120,12 @@ namespace IXVOTEC.MSRP.EditorFramework
                 IPointCollection pPtCol = (IPointCollection)pCurGeo;
                 for (int i = 1; i < pPtCol.PointCount; i++)
                 {
-                    IPoint pToPoint = pPtCol.get_Point(i - 1);
-                    IPoint pFromPoint = pPtCol.get_Point(i);
+                    IPoint pFromPoint = pPtCol.get_Point(i - 1);
+                    IPoint pToPoint = pPtCol.get_Point(i);
                     ////////////求方位角
-                    double Azimuth = SpatialGeoOpUtil.GetAzimuth(pToPoint, pFromPoint);
+                    double Azimuth = SpatialGeoOpUtil.GetAzimuth(pFromPoint, pToPoint);
                     ////////////求边长
-                    double EdgeLength = SpatialGeoOpUtil.GetDistance(pToPoint, pFromPoint);
+                    double EdgeLength = SpatialGeoOpUtil.GetDistance(pFromPoint, pToPoint);
                     pSortList.Add(i, new KeyValuePair<double, double>(Azimuth, EdgeLength));
                 }
                 return pSortList;
