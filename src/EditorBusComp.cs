@@ -416,8 +416,8 @@ namespace IXVOTEC.MSRP.EditorFramework
                 foreach (var item in invokeList)
                 {
                     if (item.Target == CurEditorComponent) continue;
-                    EditCommandChangedDele EditedFeatureChangedEvent = item as EditCommandChangedDele;
-                    EditedFeatureChangedEvent(NewEditorCmdTool);
+                    EditCommandChangedDele EditCommandChangedEvent = item as EditCommandChangedDele;
+                    EditCommandChangedEvent(NewEditorCmdTool);
                 }
             }
             catch (System.Exception ex)
