@@ -313,8 +313,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             #region 捕获异常
             catch (Exception ex)
             {
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
             #endregion
         }
@@ -346,8 +345,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             #region 捕获异常
             catch (Exception ex)
             {
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
             #endregion
         }
@@ -573,8 +571,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                 IActiveView pActiveView = m_CurEditorBus.CurEditMapCtrl.ActiveView;
                 pActiveView.PartialRefresh(esriViewDrawPhase.esriViewGeography, null, null);  
                 
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
 
@@ -619,8 +616,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                 IActiveView pActiveView = m_CurEditorBus.CurEditMapCtrl.ActiveView;
                 pActiveView.PartialRefresh(esriViewDrawPhase.esriViewGeography, null, null);  
                 
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
 
@@ -655,8 +651,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             catch (Exception ex)
             {
                 m_CurEditorBus.CurEditMapCtrl.ResumeLayout();
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
             #endregion
         }
@@ -691,8 +686,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             #region 捕获异常
             catch (Exception ex)
             {
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
                 tsbMapNavigation.Image = tsbMapNavigation.Checked ? FrameworkRes.NaviOpen : FrameworkRes.NaviClose;
             }
             #endregion
@@ -786,8 +780,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             }
             catch (Exception ex)
             {
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
 
                 MapHasUpdated = false;
                 return false;
@@ -819,8 +812,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             }
             catch (Exception ex)
             {
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
                 return null;
             }
         }	
@@ -858,8 +850,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             }
             catch (Exception ex)
             {
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
                 return 0;
             }
         }
@@ -1189,8 +1180,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                 IActiveView pActiveView = m_CurEditorBus.CurEditMapCtrl.ActiveView;
                 pActiveView.Refresh();
 
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
                 return false;
             }
         }
@@ -1220,8 +1210,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             }
             catch(Exception ex)
             {
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
 
@@ -1255,8 +1244,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             }
             catch(Exception ex)
             {
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
                 return false;
             }
         }
@@ -1345,8 +1333,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             }
             catch(Exception ex)
             {
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
                 return false;
             }
         }
@@ -1400,8 +1387,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             }
             catch (Exception ex)
             {
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
 
@@ -1525,8 +1511,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             {
                 TempFrmWaitForOpenMap.Close();
                 m_CurEditorBus.CurEditMapCtrl.ResumeLayout();
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
                 return false;
             }
             #endregion
