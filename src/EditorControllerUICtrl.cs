@@ -419,7 +419,7 @@ namespace IXVOTEC.MSRP.EditorFramework
         {
             try
             {
-                if (e.KeyValue != 13)
+                if (e.KeyValue != (int)Keys.Enter)
                     return;
                 string strRotateMap = tscRotateMap.Text;
                 double dblRotateMap = 0d;
