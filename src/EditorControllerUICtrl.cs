@@ -307,7 +307,6 @@ namespace IXVOTEC.MSRP.EditorFramework
         {
             try
             {
-                Form form = m_CurEditorBus.CurEditMapCtrl.FindForm();
                 frmGeoPropEditUI.EditFrmGeoPropEditUI(CurEditorBus, m_CurEditorBus.CurEditMapCtrl.FindForm());
             }
             #region 捕获异常
@@ -1399,7 +1398,6 @@ namespace IXVOTEC.MSRP.EditorFramework
         public bool OpenCoalSeamMapLayers(string strCoalSeamCode, string strFileName)
         {
             frmWaitForOpenMap TempFrmWaitForOpenMap = new frmWaitForOpenMap();
-            string tmpConfigure = strCoalSeamCode;    
             try
             {
                 if (string.IsNullOrEmpty(m_CurEditedCoalSeamCode))
