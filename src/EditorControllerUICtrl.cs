@@ -1268,11 +1268,10 @@ namespace IXVOTEC.MSRP.EditorFramework
 
                     if (m_CurEditedCoalSeamCode.ToUpper() == tmpTwo[0].ToUpper())
                     {
-                        string strFile = tmpTwo[1];
-                        if (strFile == "")
+                        string strAngle = tmpTwo[1];
+                        if (strAngle == "")
                             return 0;
-                        double dblFile = Convert.ToDouble(strFile);
-                        return dblFile;
+                        return Convert.ToDouble(strAngle);
                     }
                 }
                 return 0;
