@@ -1443,9 +1443,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                 #endregion
 
                 #region 将当前编辑工作空间和缓存中的临时数据保存
-                bool testUploadSucc = false;
+                bool bMapHasUpdated = false;
                 
-                if (ProcessMapEditedChanged(out testUploadSucc) == false)
+                if (ProcessMapEditedChanged(out bMapHasUpdated) == false)
                 {
                     MessageBox.Show("保存当前更新失败,请重新保存", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
