@@ -307,14 +307,12 @@ namespace IXVOTEC.MSRP.EditorFramework
         {
             try
             {
-                Form form = m_CurEditorBus.CurEditMapCtrl.FindForm();
                 frmGeoPropEditUI.EditFrmGeoPropEditUI(CurEditorBus, m_CurEditorBus.CurEditMapCtrl.FindForm());
             }
             #region 捕获异常
             catch (Exception ex)
             {
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
             #endregion
         }
@@ -346,8 +344,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             #region 捕获异常
             catch (Exception ex)
             {
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
             #endregion
         }
@@ -421,7 +418,7 @@ namespace IXVOTEC.MSRP.EditorFramework
         {
             try
             {
-                if (e.KeyValue != 13)
+                if (e.KeyValue != (int)Keys.Enter)
                     return;
                 string strRotateMap = tscRotateMap.Text;
                 double dblRotateMap = 0d;
@@ -573,8 +570,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                 IActiveView pActiveView = m_CurEditorBus.CurEditMapCtrl.ActiveView;
                 pActiveView.PartialRefresh(esriViewDrawPhase.esriViewGeography, null, null);  
                 
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
 
@@ -619,8 +615,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                 IActiveView pActiveView = m_CurEditorBus.CurEditMapCtrl.ActiveView;
                 pActiveView.PartialRefresh(esriViewDrawPhase.esriViewGeography, null, null);  
                 
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
 
@@ -655,8 +650,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             catch (Exception ex)
             {
                 m_CurEditorBus.CurEditMapCtrl.ResumeLayout();
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
             #endregion
         }
@@ -691,8 +685,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             #region 捕获异常
             catch (Exception ex)
             {
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
                 tsbMapNavigation.Image = tsbMapNavigation.Checked ? FrameworkRes.NaviOpen : FrameworkRes.NaviClose;
             }
             #endregion
@@ -786,8 +779,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             }
             catch (Exception ex)
             {
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
 
                 MapHasUpdated = false;
                 return false;
@@ -819,8 +811,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             }
             catch (Exception ex)
             {
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
                 return null;
             }
         }	
@@ -858,8 +849,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             }
             catch (Exception ex)
             {
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
                 return 0;
             }
         }
@@ -1189,8 +1179,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                 IActiveView pActiveView = m_CurEditorBus.CurEditMapCtrl.ActiveView;
                 pActiveView.Refresh();
 
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
                 return false;
             }
         }
@@ -1220,8 +1209,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             }
             catch(Exception ex)
             {
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
 
@@ -1255,8 +1243,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             }
             catch(Exception ex)
             {
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
                 return false;
             }
         }
@@ -1281,11 +1268,10 @@ namespace IXVOTEC.MSRP.EditorFramework
 
                     if (m_CurEditedCoalSeamCode.ToUpper() == tmpTwo[0].ToUpper())
                     {
-                        string strFile = tmpTwo[1];
-                        if (strFile == "")
+                        string strAngle = tmpTwo[1];
+                        if (strAngle == "")
                             return 0;
-                        double dblFile = Convert.ToDouble(strFile);
-                        return dblFile;
+                        return Convert.ToDouble(strAngle);
                     }
                 }
                 return 0;
@@ -1345,8 +1331,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             }
             catch(Exception ex)
             {
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
                 return false;
             }
         }
@@ -1400,8 +1385,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             }
             catch (Exception ex)
             {
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
         }
 
@@ -1413,7 +1397,6 @@ namespace IXVOTEC.MSRP.EditorFramework
         public bool OpenCoalSeamMapLayers(string strCoalSeamCode, string strFileName)
         {
             frmWaitForOpenMap TempFrmWaitForOpenMap = new frmWaitForOpenMap();
-            string tmpConfigure = strCoalSeamCode;    
             try
             {
                 if (string.IsNullOrEmpty(m_CurEditedCoalSeamCode))
@@ -1460,9 +1443,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                 #endregion
 
                 #region 将当前编辑工作空间和缓存中的临时数据保存
-                bool testUploadSucc = false;
+                bool bMapHasUpdated = false;
                 
-                if (ProcessMapEditedChanged(out testUploadSucc) == false)
+                if (ProcessMapEditedChanged(out bMapHasUpdated) == false)
                 {
                     MessageBox.Show("保存当前更新失败,请重新保存", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
@@ -1525,8 +1508,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             {
                 TempFrmWaitForOpenMap.Close();
                 m_CurEditorBus.CurEditMapCtrl.ResumeLayout();
-                Exception ex2 = ex;
-                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex2);
+                IXVOTEC.MSRP.MSRPCommonSupportLib.EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
                 return false;
             }
             #endregion
