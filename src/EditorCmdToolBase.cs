@@ -50,7 +50,7 @@ namespace IXVOTEC.MSRP.EditorFramework
         public override bool Deactivate()
         {
             if (!m_bIsThisToolOutOfDate)
-                GGMSBaseSetting.PreMapTool = (BaseTool)this;
+                GGMSBaseSetting.PreMapTool = this;
             return base.Deactivate();
         }
         
