@@ -262,8 +262,8 @@ namespace IXVOTEC.MSRP.EditorFramework
             this.RemoveMapControlAfterDrawHandler();
             this.TurnOffTrackerHandler();
             GGMSBaseSetting.PreMapTool = null;
-            AxMapControl m_MapControl = (AxMapControl)m_pMapControl;
-            m_MapControl.CurrentTool = null;
+            AxMapControl pMapControl = (AxMapControl)m_pMapControl;
+            pMapControl.CurrentTool = null;
         }
         #region 几何编辑类的工具所继承的方法
         /// <summary>
