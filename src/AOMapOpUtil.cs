@@ -425,7 +425,7 @@ namespace IXVOTEC.MSRP.EditorFramework
 
                 ESRI.ArcGIS.Display.IRgbColor pColor = new ESRI.ArcGIS.Display.RgbColorClass();
                 pColor.Green = 150;
-                long LineWidth = 500; //延迟时间
+                long DelayTime = 500; //延迟时间
                 long PenSize = 2;
 
                 pSwap = pScreenDisplay.ActiveCache;
@@ -460,7 +460,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                     pScreenDisplay.SetSymbol(pSym);
                     pScreenDisplay.DrawPolyline(pGeo);
                     pNetLineDec.Draw(pScreenDisplay.hDC, pScreenDisplay.DisplayTransformation, pGeo);
-                    System.Threading.Thread.Sleep((int)LineWidth);
+                    System.Threading.Thread.Sleep((int)DelayTime);
                     pScreenDisplay.DrawPolyline(pGeo);
                     pNetLineDec.Draw(pScreenDisplay.hDC, pScreenDisplay.DisplayTransformation, pGeo);
 
@@ -472,7 +472,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                     pSFillSymbol.Color = pColor;
                     pScreenDisplay.SetSymbol(pSFillSymbol as ESRI.ArcGIS.Display.ISymbol);
                     pScreenDisplay.DrawPolygon(pGeo);
-                    System.Threading.Thread.Sleep((int)LineWidth);
+                    System.Threading.Thread.Sleep((int)DelayTime);
                     pScreenDisplay.DrawPolygon(pGeo);
 
                 }
@@ -484,7 +484,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                     pTemplateMarkSymbol.Size = PenSize * 3;
                     pScreenDisplay.SetSymbol(pTemplateMarkSymbol as ESRI.ArcGIS.Display.ISymbol);
                     pScreenDisplay.DrawPoint(pGeo);
-                    System.Threading.Thread.Sleep((int)LineWidth);
+                    System.Threading.Thread.Sleep((int)DelayTime);
                     pScreenDisplay.DrawPoint(pGeo);
 
                 }
