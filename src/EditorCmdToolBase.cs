@@ -50,7 +50,7 @@ namespace IXVOTEC.MSRP.EditorFramework
         public override bool Deactivate()
         {
             if (!m_bIsThisToolOutOfDate)
-                GGMSBaseSetting.PreMapTool = (BaseTool)this;
+                GGMSBaseSetting.PreMapTool = this;
             return base.Deactivate();
         }
         
@@ -262,8 +262,8 @@ namespace IXVOTEC.MSRP.EditorFramework
             this.RemoveMapControlAfterDrawHandler();
             this.TurnOffTrackerHandler();
             GGMSBaseSetting.PreMapTool = null;
-            AxMapControl m_MapControl = (AxMapControl)m_pMapControl;
-            m_MapControl.CurrentTool = null;
+            AxMapControl pMapControl = (AxMapControl)m_pMapControl;
+            pMapControl.CurrentTool = null;
         }
         #region 几何编辑类的工具所继承的方法
         /// <summary>
