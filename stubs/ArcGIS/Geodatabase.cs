@@ -653,8 +653,7 @@ namespace ESRI.ArcGIS.Geodatabase
                     vals[m_shapeIndex] = DBNull.Value;
                     table.Rows.Add(vals);
                 }
-                int oidCol = m_oidIndex;
-                var selected = new HashSet<int>(table.Select(ToDataTableSyntax(where)).Select(dr => (int)dr[oidCol]));
+                var selected = new HashSet<int>(table.Select(ToDataTableSyntax(where)).Select(dr => (int)dr[m_oidIndex]));
                 rows = rows.Where(r => selected.Contains((int)r[m_oidIndex])).ToList();
             }
             Match m = filter == null ? Match.Empty : Regex.Match(filter.SubFields ?? "", @"^\s*DISTINCT\s*\(\s*([^\s\)]+)\s*\)\s*$", RegexOptions.IgnoreCase);
