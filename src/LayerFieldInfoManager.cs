@@ -372,8 +372,8 @@ namespace IXVOTEC.MSRP.EditorFramework
         {
             try
             {
-                (FeaturePropGrid as System.Windows.Forms.Control).SuspendLayout();
-                (FeaturePropGrid.Categories as XtremePropertyGrid.IPropertyGridItems).Clear();
+                FeaturePropGrid.SuspendLayout();
+                FeaturePropGrid.Categories.Clear();
 
                 //以下将将图层名称作为不可编辑的根节点类型的第一个节点 
                 IPropertyGridItem catgoryitem = FeaturePropGrid.AddCategory(CPropGridRootCaption);
@@ -417,12 +417,12 @@ namespace IXVOTEC.MSRP.EditorFramework
                     }
                 }
 
-                (FeaturePropGrid as System.Windows.Forms.Control).ResumeLayout();
+                FeaturePropGrid.ResumeLayout();
                 return true;
             }
             catch (System.Exception ex)
             {
-                (FeaturePropGrid as System.Windows.Forms.Control).ResumeLayout();
+                FeaturePropGrid.ResumeLayout();
                 EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
                 return false;
             }

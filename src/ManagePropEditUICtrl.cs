@@ -331,7 +331,7 @@ namespace IXVOTEC.MSRP.EditorFramework
         private void ClearManagePropInfo()
         {
             this.ManagePropGrid.Categories.Clear();
-            ((System.Windows.Forms.Control)this.ManagePropGrid).Enabled = false;
+            this.ManagePropGrid.Enabled = false;
             m_pCurEditedFeature = null;
             if (m_CurEditorBus.CurCmdEditedFeatureLayer == null) return;
 
