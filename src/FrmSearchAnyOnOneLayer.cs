@@ -210,7 +210,7 @@ namespace IXVOTEC.MSRP.EditorFramework
         private void TViewSearchOut_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
         {
             FrmSearchResult pFrmSearchMessage = new FrmSearchResult();
-            pFrmSearchMessage.Show(this as IWin32Window);
+            pFrmSearchMessage.Show(this);
         }
 
         /// <summary>
@@ -542,7 +542,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                 m_Map.ClearSelection();
                 IActiveView pActiveView = m_Map as IActiveView;
                 pActiveView.PartialRefresh(esriViewDrawPhase.esriViewGeoSelection, null, null);
-                m_Map.SelectFeature(this.m_Featlayer as ILayer, pFeature);
+                m_Map.SelectFeature(this.m_Featlayer, pFeature);
                 pActiveView.PartialRefresh(esriViewDrawPhase.esriViewGeoSelection, null, null);
             }
         }
