@@ -92,18 +92,18 @@ namespace IXVOTEC.MSRP.EditorFramework
         //替换将要运行的列表字段.
         public static string[] ExecuteFieldDisplay(string[] strFullFileds, string[] strFieldDisFields, int FullFieldsCount, IFeatureLayer pFeatureLayer)
         {
-            frmFieldDisplay frmFilename1 = new frmFieldDisplay();
+            frmFieldDisplay frmFieldDisp = new frmFieldDisplay();
             //参数初始化
-            frmFilename1.m_strFieldDisFields = strFieldDisFields;
-            frmFilename1.m_strFullFileds = strFullFileds;
-            frmFilename1.m_pFeatureLayer = pFeatureLayer;
+            frmFieldDisp.m_strFieldDisFields = strFieldDisFields;
+            frmFieldDisp.m_strFullFileds = strFullFileds;
+            frmFieldDisp.m_pFeatureLayer = pFeatureLayer;
 
             //加装入字段名
-            frmFilename1.LoadFieldNamesToLst(strFullFileds, strFieldDisFields, FullFieldsCount);
-            frmFilename1.ShowDialog();
-            frmFilename1.Dispose();
+            frmFieldDisp.LoadFieldNamesToLst(strFullFileds, strFieldDisFields, FullFieldsCount);
+            frmFieldDisp.ShowDialog();
+            frmFieldDisp.Dispose();
 
-            return frmFilename1.m_strFieldDisFields;
+            return frmFieldDisp.m_strFieldDisFields;
 
         }
         void LoadFieldNamesToLst(string[] strFullFileds, string[] strFieldDisFields, int FullFieldsCount)
