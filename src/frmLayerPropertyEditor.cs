@@ -172,8 +172,8 @@ namespace IXVOTEC.MSRP.EditorFramework
                if (!this.m_pFeatureLayer.FeatureClass.Fields.get_Field(i).Name.ToUpper().Contains("SHAPE"))
                {
                    //根据数据类型指定数据控件类型
-                   XtremePropertyGrid.PropertyItemType pp = ConvertEsriFieldTypeToPropertyItemType(pFeaturelayer.FeatureClass.Fields.get_Field(i));
-                   piRoot.AddChildItem(pp, pFeaturelayer.FeatureClass.Fields.get_Field(i).AliasName, "");
+                   XtremePropertyGrid.PropertyItemType eItemType = ConvertEsriFieldTypeToPropertyItemType(pFeaturelayer.FeatureClass.Fields.get_Field(i));
+                   piRoot.AddChildItem(eItemType, pFeaturelayer.FeatureClass.Fields.get_Field(i).AliasName, "");
                }
            }
        }
