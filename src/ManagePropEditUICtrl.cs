@@ -35,7 +35,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             if (m_CurEditorBus.CurCmdEditedFeatureLayer != null)
             {
                 IDataset pDataSet = m_CurEditorBus.CurCmdEditedFeatureLayer.FeatureClass as IDataset;
-                String pName = pDataSet.BrowseName;
+                String strName = pDataSet.BrowseName;
                 this.LayerManagePropManager.InitManagePropGrid(m_CurEditorBus.CurCmdEditedFeatureLayer);
                 m_pCurEditedFeature = m_CurEditorBus.CurCmdEditedFeature;
                 if (m_CurEditorBus.CurCmdEditedFeature != null)
