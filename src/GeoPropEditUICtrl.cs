@@ -1587,9 +1587,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                     IPoint pPoint = pEditGeo as IPoint;
                     ListViewItem lvi = lvwVertexInfo.Items.Add("0");
                     lvi.Name = "0";
-                    lvi.SubItems.Add(pPoint.X.ToString("0.00000"));
-                    lvi.SubItems.Add(pPoint.Y.ToString("0.00000"));
-                    lvi.SubItems.Add(double.IsNaN(pPoint.Z) ? "0.00000" : pPoint.Z.ToString("0.00000"));
+                    lvi.SubItems.Add(pPoint.X.ToString(CommonUtil.CFloatFormat));
+                    lvi.SubItems.Add(pPoint.Y.ToString(CommonUtil.CFloatFormat));
+                    lvi.SubItems.Add(double.IsNaN(pPoint.Z) ? "0.00000" : pPoint.Z.ToString(CommonUtil.CFloatFormat));
                     lvi.SubItems.Add("0.00000");
                     lvi.SubItems.Add("0.00000");
                 }
@@ -1601,9 +1601,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                         ListViewItem lvi = lvwVertexInfo.Items.Add(i.ToString());
                         lvi.Name = i.ToString();
                         IPoint pPoint = pPointColl.get_Point(i);
-                        lvi.SubItems.Add(pPoint.X.ToString("0.00000"));
-                        lvi.SubItems.Add(pPoint.Y.ToString("0.00000"));
-                        lvi.SubItems.Add(double.IsNaN(pPoint.Z) ? "0.00000" : pPoint.Z.ToString("0.00000"));
+                        lvi.SubItems.Add(pPoint.X.ToString(CommonUtil.CFloatFormat));
+                        lvi.SubItems.Add(pPoint.Y.ToString(CommonUtil.CFloatFormat));
+                        lvi.SubItems.Add(double.IsNaN(pPoint.Z) ? "0.00000" : pPoint.Z.ToString(CommonUtil.CFloatFormat));
                         lvi.SubItems.Add("0.00000");
                         lvi.SubItems.Add("0.00000");
                     }
@@ -1614,8 +1614,8 @@ namespace IXVOTEC.MSRP.EditorFramework
                     for (int i = 0; slAzimuth_Edgelength != null && i < slAzimuth_Edgelength.Count; i++)
                     {
                         ListViewItem lvi = lvwVertexInfo.Items[i];
-                        lvi.SubItems[4].Text = slAzimuth_Edgelength[i].Key.ToString("0.00000");
-                        lvi.SubItems[5].Text = slAzimuth_Edgelength[i].Value.ToString("0.00000");
+                        lvi.SubItems[4].Text = slAzimuth_Edgelength[i].Key.ToString(CommonUtil.CFloatFormat);
+                        lvi.SubItems[5].Text = slAzimuth_Edgelength[i].Value.ToString(CommonUtil.CFloatFormat);
                     }
                 }
 
@@ -1673,11 +1673,11 @@ namespace IXVOTEC.MSRP.EditorFramework
 
                 ListViewItem lviNxt = lvwVertexInfo.Items.Add(NewVertexIndex.ToString());
                 lviNxt.Name = NewVertexIndex.ToString();
-                lviNxt.SubItems.Add(pNewPoint.X.ToString("0.00000"));
-                lviNxt.SubItems.Add(pNewPoint.Y.ToString("0.00000"));
-                lviNxt.SubItems.Add(double.IsNaN(pNewPoint.Z)?"0.00000":pNewPoint.Z.ToString("0.00000"));
-                lviNxt.SubItems.Add(dblTemp_Azimuth.ToString("0.00000"));
-                lviNxt.SubItems.Add(dblTemp_Edgelength.ToString("0.00000"));
+                lviNxt.SubItems.Add(pNewPoint.X.ToString(CommonUtil.CFloatFormat));
+                lviNxt.SubItems.Add(pNewPoint.Y.ToString(CommonUtil.CFloatFormat));
+                lviNxt.SubItems.Add(double.IsNaN(pNewPoint.Z)?"0.00000":pNewPoint.Z.ToString(CommonUtil.CFloatFormat));
+                lviNxt.SubItems.Add(dblTemp_Azimuth.ToString(CommonUtil.CFloatFormat));
+                lviNxt.SubItems.Add(dblTemp_Edgelength.ToString(CommonUtil.CFloatFormat));
                 lviNxt.Selected = true;
             }
             catch (Exception ex)
@@ -1717,8 +1717,8 @@ namespace IXVOTEC.MSRP.EditorFramework
                 for (int i = 0; slAzimuth_Edgelength != null && i < slAzimuth_Edgelength.Count && i < lvwVertexInfo.Items.Count; i++)
                 {
                     ListViewItem lvi = lvwVertexInfo.Items[i];
-                    lvi.SubItems[4].Text = slAzimuth_Edgelength[i].Key.ToString("0.00000");
-                    lvi.SubItems[5].Text = slAzimuth_Edgelength[i].Value.ToString("0.00000");
+                    lvi.SubItems[4].Text = slAzimuth_Edgelength[i].Key.ToString(CommonUtil.CFloatFormat);
+                    lvi.SubItems[5].Text = slAzimuth_Edgelength[i].Value.ToString(CommonUtil.CFloatFormat);
                 }
             }
             catch (Exception ex)
@@ -1741,16 +1741,16 @@ namespace IXVOTEC.MSRP.EditorFramework
             try
             {
                 ListViewItem lviEdit = lvwVertexInfo.Items[EditedVertexIndex];
-                lviEdit.SubItems[1].Text = pEditedPoint.X.ToString("0.00000");
-                lviEdit.SubItems[2].Text = pEditedPoint.Y.ToString("0.00000");
-                lviEdit.SubItems[3].Text = double.IsNaN(pEditedPoint.Z) ? "0.00000" : pEditedPoint.Z.ToString("0.00000");
+                lviEdit.SubItems[1].Text = pEditedPoint.X.ToString(CommonUtil.CFloatFormat);
+                lviEdit.SubItems[2].Text = pEditedPoint.Y.ToString(CommonUtil.CFloatFormat);
+                lviEdit.SubItems[3].Text = double.IsNaN(pEditedPoint.Z) ? "0.00000" : pEditedPoint.Z.ToString(CommonUtil.CFloatFormat);
 
                 SortedList<int, KeyValuePair<double, double>> slAzimuth_Edgelength = SpatialGeoOpUtil.CalcGeoAzimuthAndEdgeLength(m_pCurEditedFeature.Shape);
                 for (int i = 0; i < slAzimuth_Edgelength.Count; i++)
                 {
                     lviEdit = lvwVertexInfo.Items[i];
-                    lviEdit.SubItems[4].Text = slAzimuth_Edgelength[i].Key.ToString("0.00000");
-                    lviEdit.SubItems[5].Text = slAzimuth_Edgelength[i].Value.ToString("0.00000");
+                    lviEdit.SubItems[4].Text = slAzimuth_Edgelength[i].Key.ToString(CommonUtil.CFloatFormat);
+                    lviEdit.SubItems[5].Text = slAzimuth_Edgelength[i].Value.ToString(CommonUtil.CFloatFormat);
                 }
             }
             catch (Exception ex)
@@ -1780,9 +1780,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                 lviNew = lvwVertexInfo.Items.Insert(NewVertexIndex, NewVertexIndex.ToString());
                 lviNew.Name = NewVertexIndex.ToString();
                 lviNew.Text = NewVertexIndex.ToString();
-                lviNew.SubItems.Add(pNewPoint.X.ToString("0.00000"));
-                lviNew.SubItems.Add(pNewPoint.Y.ToString("0.00000"));
-                lviNew.SubItems.Add(double.IsNaN(pNewPoint.Z) ? "0.00000" : pNewPoint.Z.ToString("0.00000"));
+                lviNew.SubItems.Add(pNewPoint.X.ToString(CommonUtil.CFloatFormat));
+                lviNew.SubItems.Add(pNewPoint.Y.ToString(CommonUtil.CFloatFormat));
+                lviNew.SubItems.Add(double.IsNaN(pNewPoint.Z) ? "0.00000" : pNewPoint.Z.ToString(CommonUtil.CFloatFormat));
                 double dblTemp_Azimuth = 0;
                 double dblTemp_Edgelength = 0;
                 if (NewVertexIndex > 0)
@@ -1797,15 +1797,15 @@ namespace IXVOTEC.MSRP.EditorFramework
                     dblTemp_Azimuth = SpatialGeoOpUtil.GetAzimuth(pPrePoint, pNewPoint);
                     dblTemp_Edgelength = SpatialGeoOpUtil.GetDistance(pPrePoint, pNewPoint);
                 }
-                lviNew.SubItems.Add(dblTemp_Azimuth.ToString("0.00000"));
-                lviNew.SubItems.Add(dblTemp_Edgelength.ToString("0.00000"));
+                lviNew.SubItems.Add(dblTemp_Azimuth.ToString(CommonUtil.CFloatFormat));
+                lviNew.SubItems.Add(dblTemp_Edgelength.ToString(CommonUtil.CFloatFormat));
                 if (NewVertexIndex + 1 < lvwVertexInfo.Items.Count)     //后一节点的方位角和边长改为相对新节点
                 {
                     ListViewItem lviNext = lvwVertexInfo.Items[NewVertexIndex + 1];
                     IPoint pNextPoint = new PointClass();
                     pNextPoint.PutCoords(Convert.ToDouble(lviNext.SubItems[1].Text), Convert.ToDouble(lviNext.SubItems[2].Text));
-                    lviNext.SubItems[4].Text = SpatialGeoOpUtil.GetAzimuth(pNewPoint, pNextPoint).ToString("0.00000");
-                    lviNext.SubItems[5].Text = SpatialGeoOpUtil.GetDistance(pNewPoint, pNextPoint).ToString("0.00000");
+                    lviNext.SubItems[4].Text = SpatialGeoOpUtil.GetAzimuth(pNewPoint, pNextPoint).ToString(CommonUtil.CFloatFormat);
+                    lviNext.SubItems[5].Text = SpatialGeoOpUtil.GetDistance(pNewPoint, pNextPoint).ToString(CommonUtil.CFloatFormat);
                 }
                 lviNew.Selected = true;
             }
@@ -1941,9 +1941,9 @@ namespace IXVOTEC.MSRP.EditorFramework
                 double x = (pRefPoint.X + pRefNext.X) / 2;
                 double y = (pRefPoint.Y + pRefNext.Y) / 2;
                 double z = (pRefPoint.Z + pRefNext.Z) / 2;
-                this.txtF0X.Text = x.ToString("0.00000");
-                this.txtF0Y.Text = y.ToString("0.00000");
-                this.txtF0Z.Text = z.ToString("0.00000");
+                this.txtF0X.Text = x.ToString(CommonUtil.CFloatFormat);
+                this.txtF0Y.Text = y.ToString(CommonUtil.CFloatFormat);
+                this.txtF0Z.Text = z.ToString(CommonUtil.CFloatFormat);
             }
             catch (Exception)
             {
@@ -2188,7 +2188,7 @@ namespace IXVOTEC.MSRP.EditorFramework
                 return;
             }
 
-            txt.Text = dblVal.ToString("0.00000");
+            txt.Text = dblVal.ToString(CommonUtil.CFloatFormat);
             toolTip1.Hide(txt);
             return;
         }
@@ -2299,7 +2299,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             }
 
             toolTip1.Hide(txtF1L);
-            txtF1L.Text = dblVal.ToString("0.00000");
+            txtF1L.Text = dblVal.ToString(CommonUtil.CFloatFormat);
             e.Cancel = false;
         }
 
@@ -2362,7 +2362,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             }
 
             toolTip1.Hide(txt);
-            txt.Text = dblVal.ToString("0.00000");
+            txt.Text = dblVal.ToString(CommonUtil.CFloatFormat);
             e.Cancel = false;
         }
 
@@ -2442,7 +2442,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             }
 
             toolTip1.Hide(txt);
-            txt.Text = dblVal.ToString("0.00000");
+            txt.Text = dblVal.ToString(CommonUtil.CFloatFormat);
             e.Cancel = false;
             return;
         }
@@ -2523,7 +2523,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             }
 
             toolTip1.Hide(txt);
-            txt.Text = dblVal.ToString("0.00000");
+            txt.Text = dblVal.ToString(CommonUtil.CFloatFormat);
             e.Cancel = false;
             return;
         }
@@ -2599,7 +2599,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             }
 
             toolTip1.Hide(txt);
-            txt.Text = dblVal.ToString("0.00000");
+            txt.Text = dblVal.ToString(CommonUtil.CFloatFormat);
             e.Cancel = false;
             return;
         }
@@ -2682,7 +2682,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             }
 
             toolTip1.Hide(txt);
-            txt.Text = dblVal.ToString("0.00000");
+            txt.Text = dblVal.ToString(CommonUtil.CFloatFormat);
             e.Cancel = false;
             return;
         }
